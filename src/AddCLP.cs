@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class AddCLP : baseGuizi
+{
+    public string itemName;
+    // Start is called before the first frame update
+    void Start()
+    {
+        onOpen();
+    }
+
+    private void OnEnable()
+    {
+        // Unity calls this hiding method, not the base one, so base setup runs only through this
+        // call.
+        base.OnEnable();
+    }
+
+    private void Awake()
+    {
+        base.Awake();
+    }
+}
