@@ -23,9 +23,11 @@ public class ADManager : MonoBehaviour {
         // Order matters: the first ready provider in adList is the one played, so TTAD is tried
         // before UnityAd for Simplified Chinese.
         if (Application.systemLanguage == SystemLanguage.ChineseSimplified) {
-            adList.Add(GetInstance<TTAD>.Instance());
+            adList.Add(GetInstance<TTADS>.Instance());
         }
         adList.Add(GetInstance<UnityAd>.Instance());
+        BannerAd = adList.Find(ad => ad.hasBanner());
+        StartCoroutine(UploadADConfig());
     }
     bool isOkPltfm(string _sdkName) {
 

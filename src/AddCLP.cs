@@ -6,6 +6,7 @@ public class AddCLP : baseGuizi
     // Start is called before the first frame update
     void Start()
     {
+        GameManager.GetInstance().showCLP(itemName);
         onOpen();
     }
 

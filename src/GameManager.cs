@@ -406,6 +406,8 @@ public class GameManager : MonoBehaviour
 
         // The id is kept so showNoNetPanel can tell its own timer apart.
         NetTimeId = timerManager.GetInstance().addTimer(2, 1, showNoNetPanel);
+        StartCoroutine(UploadConfig());
+        timerManager.GetInstance().addTimer(1, showChinaPanel);
     }
 
     void FixedUpdate()

@@ -7,9 +7,9 @@ public class TTADS : ADBase
 
     private void Start()
     {
-        base.Start();
         TTM = TTAdsMgr.GetInstance();
         TTM.OnAdRewarded += HandleShowResult;
+        base.Start();
     }
 
     /// <summary>

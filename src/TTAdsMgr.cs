@@ -41,7 +41,7 @@ public class TTAdsMgr : MonoBehaviour
         string FullScreenVideoCodeID = AdConst.TT_FullScreenVideoCodeID;
         string RewardVideoCodeID = AdConst.TT_RewardVideoCodeID;
         string APP_Name = AdConst.TT_AppName;
-        TTAD.init(APP_ID, BannerCodeID, CubeCodeID, InterteristalCodeID, FullScreenVideoCodeID, RewardVideoCodeID, APP_Name);
+        TTAD_Android.initTTArg(APP_ID, BannerCodeID, CubeCodeID, InterteristalCodeID, FullScreenVideoCodeID, RewardVideoCodeID, APP_Name);
     }
 
 
@@ -49,66 +49,66 @@ public class TTAdsMgr : MonoBehaviour
     //奖励视频
     public void ShowRewardAd()
     {
-        TTAD.ShowRewardAd();
+        TTAD_Android.ShowRewardAd();
     }
 
     public bool IsRewardAdLoadReady()
     {
-        return TTAD.IsRewardAdLoadReady();
+        return TTAD_Android.IsRewardAdLoadReady();
     }
 
     //横幅广告
     public void ShowBannerAd()
     {
 
-        TTAD.ShowBannerAd();
+        TTAD_Android.ShowBannerAd();
     }
 
     public void HideBannerAd()
     {
-        TTAD.HideBannerAd();
+        TTAD_Android.HideBannerAd();
     }
 
     //插页原生广告
     public void ShowIntertertalAd()
     {
-        TTAD.ShowIntertertalAd();
+        TTAD_Android.ShowIntertertalAd();
     }
 
     public void ShowIntertertalAd2() {
-        TTAD.ShowIntertertalAd2();
+        TTAD_Android.ShowIntertertalAd2();
     }
 
     //全屏广告
     public void ShowFullScreenVideoAd() {
-        TTAD.ShowFullScreenVideoAd();
+        TTAD_Android.showFullScreenVideoAd();
     }
     //插页原生广告
     public void ShowCubeAd()
     {
-        TTAD.ShowCubeAd();
+        TTAD_Android.ShowCubeAd();
     }
     public void HideCubeAd()
     {
-        TTAD.HideCubeAd();
+        TTAD_Android.HideCubeAd();
     }
 
 
     public bool IsBannerLoadReady()
     {
-        return TTAD.IsBannerLoadReady();
+        return TTAD_Android.IsBannerLoadReady();
     }
     public bool IsInterstitialLoadReady()
     {
-        return TTAD.IsInterstitialLoadReady();
+        return TTAD_Android.IsInterstitialLoadReady();
     }
     public bool IsInterstitialLoadReady2()
     {
-        return TTAD.IsInterstitialLoadReady2();
+        return TTAD_Android.IsInterstitialLoadReady2();
     }
     public bool IsCubeAdLoadReady()
     {
-        return TTAD.IsCubeAdLoadReady();
+        return TTAD_Android.IsCubeAdLoadReady();
     }
 
 

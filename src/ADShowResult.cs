@@ -1,0 +1,9 @@
+/// <summary>
+/// How a shown ad ended.
+/// </summary>
+public enum ADShowResult
+{
+    Finished,
+    Skipped,
+    Failed
+}
