@@ -151,14 +151,14 @@ public class FillGameController : MonoBehaviour
         {
             string itemname = "g2_s10_300Can";
             gameSceneManager.instance.getItem(item1, itemname, 1);
-            GameManager.GetInstance().changeCurPage(47);
+            GameManager.GetInstance().changeCurPage(GameManager.GetInstance().setHelpMaxPage(GameManager.cur_level));
             return true;
         }
         if (ShampooScript.Instance.CurrentAmount == 300)
         {
             string itemname = "g2_s10_300Shampoo";
             gameSceneManager.instance.getItem(item2, itemname, 1);
-            GameManager.GetInstance().changeCurPage(47);
+            GameManager.GetInstance().changeCurPage(GameManager.GetInstance().setHelpMaxPage(GameManager.cur_level));
             return true;
         }
         return false;

@@ -32,7 +32,7 @@ public class g14_mima : baseGuizi
         // down 136.
         countNum = int.Parse(str);
         RectTransform rect = count.GetComponent<RectTransform>();
-        rect.transform.localPosition -= new Vector3(0,(countNum * -68),0);
+        rect.transform.localPosition += new Vector3(0,(countNum * -68),0);
         value = "";
         for (int i = 0; i < shows.Length; i++)
         {

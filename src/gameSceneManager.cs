@@ -23,11 +23,12 @@ public class gameSceneManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Every puzzle of the scene takes its saved open state, or its DefaultValue, and the items held
-    /// in this level come back to the bar.
+    /// Every puzzle of the scene takes its saved open state, or its DefaultValue, the items held in
+    /// this level come back to the bar, and the level's hint pages are read for changeCurPage.
     /// </summary>
     void Start()
     {
+        GameManager.GetInstance().setHaveOverPage();
         foreach (GameObject root in FindRoots())
         {
             foreach (baseGuizi guizi in root.GetComponentsInChildren<baseGuizi>(true))

@@ -59,6 +59,25 @@ public abstract class GameTest : IDisposable
         return Make(path, typeof(T)).GetComponent<T>();
     }
 
+    /// <summary>
+    /// A puzzle on a new object at the path, set up while the object is inactive, as a scene holds
+    /// it before it starts.
+    /// </summary>
+    protected static T Puzzle<T>(string path, Action<T> setup) where T : Component
+    {
+        GameObject go = Make(path);
+        go.SetActive(false);
+        T puzzle = go.AddComponent<T>();
+        setup(puzzle);
+        go.SetActive(true);
+        return puzzle;
+    }
+
+    protected static bool Shown(string path)
+    {
+        return GameObject.Find(path) != null;
+    }
+
     protected static void Tap(string path)
     {
         GameObject go = GameObject.Find(path);
