@@ -25,12 +25,56 @@ public abstract class GameTest : IDisposable
         AnalyticsService.MissionAnalytics.Reports.Clear();
         GameManager.updataURL = GameManager.ADConfigURL = GameManager.MoreGameURL = NoServer;
         GameManager.cur_level = 1;
+        GameManager.updata_apkURL = "";
         GameManager.showADTimes = 240;
     }
 
     public void Dispose()
     {
         Host.Reset();
+        server?.Stop();
+    }
+
+    System.Net.HttpListener server;
+
+    /// <summary>
+    /// A web server on this machine that answers every request with the body; returns its URL.
+    /// </summary>
+    protected string LocalServer(string body)
+    {
+        int port = new System.Random().Next(20000, 60000);
+        server = new System.Net.HttpListener();
+        server.Prefixes.Add("http://127.0.0.1:" + port + "/");
+        server.Start();
+        System.Net.HttpListener listener = server;
+        System.Threading.Tasks.Task.Run(() =>
+        {
+            while (listener.IsListening)
+            {
+                System.Net.HttpListenerContext context;
+                try { context = listener.GetContext(); } catch (System.Exception) { return; }
+                byte[] bytes = System.Text.Encoding.UTF8.GetBytes(body);
+                context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                context.Response.Close();
+            }
+        });
+        return "http://127.0.0.1:" + port + "/";
+    }
+
+    /// <summary>
+    /// GameManager started as the game starts it, with its managers' first frames run.
+    /// </summary>
+    protected static GameManager StartGame()
+    {
+        GameManager gm = GameManager.GetInstance();
+        Host.Frame();
+        Host.Frame();
+        return gm;
+    }
+
+    protected static string TextAt(string path)
+    {
+        return GameObject.Find(path).GetComponent<Text>().text;
     }
 
     /// <summary>
@@ -92,7 +136,7 @@ public abstract class GameTest : IDisposable
     protected static gameSceneManager LevelScene()
     {
         Make("Canvas_ui/Root/uiPanel/mask/root/Button_Gold/Text", typeof(Text));
-        Make("Canvas_ui/Root/ADBG");
+        Make("Canvas_ui/ADBG");
         Make("Canvas_talk/Root");
         Make("Canvas_scene/PanelRoot");
         Make("Canvas_ui", typeof(uiManager), typeof(addMusicManager));
