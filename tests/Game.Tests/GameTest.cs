@@ -15,6 +15,14 @@ public abstract class GameTest : IDisposable
 {
     protected const string NoServer = "http://127.0.0.1:9/";
 
+    static GameTest()
+    {
+        // TTAD_Android binds its Java class once, when first used on an Android player. The test
+        // process stands for one device, so it is bound here and tests may then be on Android.
+        Application.platform = RuntimePlatform.Android;
+        System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TTAD_Android).TypeHandle);
+    }
+
     protected GameTest()
     {
         string dir = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
