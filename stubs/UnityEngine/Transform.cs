@@ -129,7 +129,12 @@ namespace UnityEngine
         public Vector2 anchoredPosition
         {
             get { return new Vector2(localPosition.x, localPosition.y); }
-            set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
+            set
+            {
+                // A root canvas's rect is driven by its Canvas.
+                if (parentField == null && gameObject.GetComponent<Canvas>() != null) return;
+                localPosition = new Vector3(value.x, value.y, localPosition.z);
+            }
         }
         public Rect rect { get { return new Rect(-sizeDelta.x * pivot.x, -sizeDelta.y * pivot.y, sizeDelta.x, sizeDelta.y); } }
 

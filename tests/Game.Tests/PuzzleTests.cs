@@ -10,10 +10,17 @@ using Xunit;
 public class PuzzleTests : GameTest
 {
     const string P = "Canvas_scene/PanelRoot/p";
-    readonly Transform door;
+    Transform door;
 
     public PuzzleTests()
     {
+        NewScene();
+    }
+
+    /// <summary>The level scene again, as the next time the player enters it.</summary>
+    void NewScene()
+    {
+        Host.Reset();
         LevelScene();
         door = Make("Canvas_scene/PanelRoot/door").transform;
         door.gameObject.SetActive(false);
@@ -212,5 +219,299 @@ public class PuzzleTests : GameTest
         Tap(P + "/left");
         Assert.True(On("shows/3"));
         Assert.Equal(new[] { true, true }, new[] { GameManager.GetInstance().hasOverPage[4], GameManager.GetInstance().hasOverPage[5] });
+    }
+
+    [Fact]
+    public void g13_TheValvesStopInTheAnswersOrderAndAMissRestartsThem()
+    {
+        g13_famen p = Lay<g13_famen>(13, g => { g.btns = Kids("btns", 4); g.answer = new[] { 2, 1 }; });
+        Host.Run(0.2f);
+        Assert.True(p.btns[0].eulerAngles.z > 30);
+        Taps("btns", "2");
+        Host.Run(1);
+        float stopped = p.btns[1].eulerAngles.z, turning = p.btns[0].eulerAngles.z;
+        Host.Run(0.2f);
+        Assert.Equal(0, stopped, 1);
+        Assert.Equal(0, p.btns[1].eulerAngles.z, 1);
+        Assert.NotEqual(turning, p.btns[0].eulerAngles.z);
+        Taps("btns", "3");
+        Host.Run(0.2f);
+        Assert.NotEqual(0, p.btns[1].eulerAngles.z, 1);
+        Taps("btns", "2 1");
+        Assert.True(Opened);
+        Host.Run(1);
+        Assert.All(p.btns, b => Assert.Equal(0, b.eulerAngles.z, 1));
+    }
+
+    [Fact]
+    public void g16_StoppingEveryWheelOnSevenOpens()
+    {
+        g16_pojieji p = Lay<g16_pojieji>(16, g =>
+        {
+            g.time = 0.1f;
+            g.shows = new Transform[4];
+            for (int i = 0; i < 4; i++) g.shows[i] = Kids("shows/" + i, 5, 0, 0)[0].parent;
+            g.value = Kids("value", 4);
+            g.btn = At("btn");
+        });
+        Tap(P + "/btn");
+        Assert.Equal("0", p.value[0].GetComponent<Text>().text);
+        for (int i = 1; i < 4; i++) Tap(P + "/btn");
+        Assert.Equal("", p.value[0].GetComponent<Text>().text);
+        for (int i = 0; i < 4; i++)
+        {
+            Text middle = p.shows[i].GetChild(2).GetComponent<Text>();
+            Assert.True(Host.Until(() => middle.text == "7"));
+            Host.Frame();
+            Assert.Equal(Color.red, middle.color);
+            Tap(P + "/btn");
+        }
+        Assert.True(Opened);
+    }
+
+    [Fact]
+    public void g17_MatchingPairsStayTurnedAndAMismatchTurnsAllBack()
+    {
+        g17_lianliankan p = Lay<g17_lianliankan>(17, g =>
+        {
+            g.btns = Array.ConvertAll(new[] { "0/a", "1/a", "2/b", "3/b" }, n => At(n));
+            g.shows = Kids("shows", 4);
+        });
+        Host.Tap(p.btns[0].gameObject);
+        Host.Tap(p.btns[2].gameObject);
+        Assert.False(On("shows/1"));
+        foreach (int i in new[] { 0, 1, 2 }) Host.Tap(p.btns[i].gameObject);
+        Assert.False(Opened);
+        Host.Tap(p.btns[3].gameObject);
+        Assert.True(Opened);
+    }
+
+    [Fact]
+    public void g17_TheGlassesSelectedShowWhatTheyReveal()
+    {
+        g17_yanjing p = Lay<g17_yanjing>(17, g => { g.item = "g17_glass"; g.openControl = At("seen"); g.openControl.gameObject.SetActive(false); });
+        gameSceneManager.instance.getItem(null, "g17_glass");
+        gameSceneManager.instance.getItem(null, "g17_key");
+        Tap("Canvas_ui/Root/itemBar/g17_glass");
+        Host.Frame();
+        Assert.True(On("seen"));
+        Assert.True(GameManager.GetInstance().hasOverPage[4]);
+        Tap("Canvas_ui/Root/itemBar/g17_key");
+        Host.Frame();
+        Assert.False(On("seen"));
+    }
+
+    [Fact]
+    public void g10_HandAndFootInTheAnswersOrderOpenAndAMissScrollsBack()
+    {
+        g10_patizi p = Lay<g10_patizi>(10, g => { g.answer = new[] { 1, 2 }; g.bg = At("bg"); g.hand = At("hand"); g.foot = At("foot"); });
+        Tap(P + "/hand");
+        Host.Run(0.6f);
+        Assert.Equal(847 - 234.5f, p.bg.localPosition.y, 1);
+        Tap(P + "/hand");
+        Host.Run(0.6f);
+        Assert.Equal(847, p.bg.localPosition.y, 1);
+        Tap(P + "/hand");
+        Tap(P + "/foot");
+        Assert.True(Opened);
+        Assert.False(On("foot"));
+    }
+
+    [Fact]
+    public void g12_TheTelescopeTurnsToEachDirectionAndItsFirstTurnOpens()
+    {
+        Transform clickOpen = At("../lens");
+        clickOpen.gameObject.SetActive(false);
+        Lay<g12_qianwangjing>(12, g =>
+        {
+            g.btns = Array.ConvertAll(new[] { "N", "E", "S" }, n => At("btns/" + n));
+            g.shows = At("shows");
+            At("shows/N");
+            At("shows/E");
+            g.clickOpen = clickOpen;
+        });
+        Assert.True(On("shows/N"));
+        Tap(P + "/btns/E");
+        Assert.True(On("shows/E") && !On("shows/N"));
+        Assert.True(clickOpen.gameObject.activeSelf);
+        Assert.Equal(Color.white, GameObject.Find(P + "/btns/E").GetComponent<Image>().color);
+        Tap(P + "/btns/S");
+        Assert.False(On("shows/E"));
+        Assert.True(GameManager.GetInstance().hasOverPage[5] && GameManager.GetInstance().hasOverPage[7]);
+    }
+
+    [Fact]
+    public void g13_DraggingTheDialEntersTheSectorsDigits()
+    {
+        Make("Main Camera", typeof(Camera));
+        g13_zhuanpan p = Lay<g13_zhuanpan>(13, g => { g.answer = "27"; g.pan = At("pan"); g.shows = Kids("shows", 2); });
+        GameObject pan = GameObject.Find(P + "/pan");
+        Host.Drag(pan, new Vector2(200, -100), new Vector2(0, 100), 2);
+        Assert.Equal(90, pan.transform.localEulerAngles.z, 1);
+        Host.Run(0.6f);
+        Assert.Equal("2", p.shows[0].GetComponent<Text>().text);
+        Assert.Equal(0, pan.transform.localEulerAngles.z, 1);
+        Host.Drag(pan, new Vector2(-70.7f, 129.3f), new Vector2(70.7f, 70.7f), 2);
+        Host.Run(0.6f);
+        Assert.True(Opened);
+    }
+
+    [Fact]
+    public void g14_EveryTileTurnedToItsAnswerOpens()
+    {
+        g14_lianxian p = Lay<g14_lianxian>(14, g =>
+        {
+            g.btns = Kids("btns", 3);
+            g.shows = Kids("shows", 3);
+            g.defaultValue = new[] { 1, 0, 3 };
+            g.answer = new[] { 0, -2, -3 };
+        });
+        Assert.Equal(270, p.shows[0].localEulerAngles.z, 1);
+        Taps("btns", "1 1");
+        Assert.False(Opened);
+        Taps("btns", "1");
+        Host.Run(0.6f);
+        Assert.Equal(0, p.shows[0].localEulerAngles.z, 1);
+        Assert.True(Opened);
+    }
+
+    [Fact]
+    public void g14_SolvedCodesMoveTheMarkerDownAndStayInTheNextScene()
+    {
+        g14_mima Code()
+        {
+            return Lay<g14_mima>(14, g =>
+            {
+                g.btns = Kids("btns", 3);
+                g.shows = Kids("shows", 2);
+                g.count = At("count");
+                g.answer = new[] { "12", "3" };
+            });
+        }
+        Code();
+        Taps("btns", "1 2");
+        Host.Run(0.6f);
+        Assert.Equal(-68, GameObject.Find(P + "/count").transform.localPosition.y, 1);
+        Assert.Equal("", GameObject.Find(P + "/shows/1").GetComponent<Text>().text);
+        NewScene();
+        Code();
+        Assert.Equal(-68, GameObject.Find(P + "/count").transform.localPosition.y, 1);
+        Taps("btns", "3");
+        Assert.False(Opened);
+        Host.Run(0.6f);
+        Assert.True(Opened);
+    }
+
+    [Fact]
+    public void g18_GearsPlacedFromTheBarOpenAndStayInTheNextScene()
+    {
+        string[] gears = { "g18_da", "g18_zhong1", "g18_zhong2", "g18_xiao" };
+        g18_chilun Gears()
+        {
+            return Lay<g18_chilun>(18, g =>
+            {
+                g.btns = Kids("btns", 8, 0, 0);
+                g.shows = g.btns;
+                foreach (Transform b in g.btns)
+                    foreach (string gear in gears) Make(P + "/btns/" + b.name + "/" + gear).SetActive(false);
+            });
+        }
+        Gears();
+        foreach (string gear in gears) gameSceneManager.instance.getItem(null, gear);
+        foreach (string move in new[] { "g18_xiao 1", "g18_da 7", "g18_zhong1 4", "g18_zhong2 0" })
+        {
+            Tap("Canvas_ui/Root/itemBar/" + move.Split(' ')[0]);
+            Taps("btns", move.Split(' ')[1]);
+        }
+        Assert.True(Opened);
+        Host.Run(0.6f);
+        Assert.True(On("btns/7/g18_da"));
+        Taps("btns", "7");
+        Assert.Equal(new[] { "g18_da" }, uiManager.instance.itemListName);
+        NewScene();
+        Gears();
+        Assert.True(On("btns/0/g18_zhong2") && !On("btns/7/g18_da"));
+    }
+
+    [Fact]
+    public void g20_TheLeftAndRightPumpsInOrderDrainTheTankAndAMissRefillsIt()
+    {
+        g20_shuiwei p = Lay<g20_shuiwei>(20, g => { g.answer = new[] { 1, 2, 2, 1 }; g.left = At("left"); g.right = At("right"); g.shows = Kids("shows", 5, 0, 0)[0].parent; });
+        Image level(int i) { return p.shows.GetChild(i).GetComponent<Image>(); }
+        Tap(P + "/right");
+        Host.Run(1.1f);
+        Assert.Equal(0, level(1).color.a, 2);
+        Assert.Equal(1, level(2).color.a, 2);
+        Tap(P + "/right");
+        Host.Run(1.1f);
+        Assert.Equal(0, level(2).color.a, 2);
+        Assert.Equal(1, level(0).color.a, 2);
+        Tap(P + "/right");
+        Tap(P + "/left");
+        Tap(P + "/left");
+        Tap(P + "/right");
+        Assert.False(Opened);
+        Host.Run(0.6f);
+        Assert.True(Opened);
+    }
+
+    [Fact]
+    public void g21_CuttingTheWiresInOrderOpens()
+    {
+        Lay<g21_chaidan>(21, p =>
+        {
+            p.answer = new[] { 2, 1 };
+            p.btns = Kids("btns", 2);
+            p.shows = Kids("cut", 2);
+            p.failedOpen = At("failed");
+            p.failedOpen.gameObject.SetActive(false);
+        });
+        Taps("btns", "2 1");
+        Assert.True(On("cut/1") && !On("btns/1") && !On("failed"));
+        Assert.True(Opened);
+    }
+
+    [Fact]
+    public void g22_TheDiceArrowsStepThroughTheFaces()
+    {
+        g22_shaizi p = Lay<g22_shaizi>(22, g => { g.show = At("show"); Kids("show", 3); g.left = At("left"); g.right = At("right"); });
+        foreach (Transform face in p.show) face.gameObject.SetActive(false);
+        Tap(P + "/right");
+        Tap(P + "/right");
+        Assert.True(On("show/2") && !On("show/1"));
+        Tap(P + "/left");
+        Tap(P + "/left");
+        Assert.False(On("show/1"));
+        Tap(P + "/left");
+        Assert.True(On("show/3"));
+        Assert.True(GameManager.GetInstance().hasOverPage[2] && GameManager.GetInstance().hasOverPage[4]);
+    }
+
+    [Fact]
+    public void g23_SlidingTheBlocksByDragsFreesTheWayOut()
+    {
+        Make("Canvas_tx", typeof(Canvas));
+        string[] shapes = { "1", "2", "2", "2", "2", "2", "2", "5", "5", "2", "1" };
+        Lay<g23_huarongdao>(23, g =>
+        {
+            g.x = g.y = 6;
+            g.width = 100;
+            g.cubes = new Transform[11];
+            for (int i = 0; i < 11; i++) g.cubes[i] = At(shapes[i] + "/" + (i + 1));
+        });
+        void Slide(string cube, float dx, float dy)
+        {
+            Host.Drag(GameObject.Find(P + "/" + cube), Vector2.zero, new Vector2(dx, dy));
+            Host.Run(0.6f);
+        }
+        Slide("5/9", -1000, 0);
+        Slide("5/8", -1000, 0);
+        Slide("2/6", 0, 1000);
+        Slide("2/4", 0, -1000);
+        Slide("2/10", 0, -1000);
+        Assert.False(Opened);
+        Slide("1/1", 1000, 0);
+        Assert.Equal(450, GameObject.Find(P + "/1/1").transform.localPosition.x, 1);
+        Assert.True(Opened);
     }
 }
