@@ -514,4 +514,323 @@ public class PuzzleTests : GameTest
         Assert.Equal(450, GameObject.Find(P + "/1/1").transform.localPosition.x, 1);
         Assert.True(Opened);
     }
+
+    [Fact]
+    public void g6_FlashingInTheAnswersOrderOpensAndAWrongTapOpensTheFailure()
+    {
+        Transform failed = Make("Canvas_scene/PanelRoot/failed", typeof(baseGuizi)).transform;
+        failed.GetComponent<baseGuizi>().saveOpenInfoKey = "g6_failed";
+        failed.gameObject.SetActive(false);
+        g6_dianji p = Lay<g6_dianji>(6, g => { g.answer = new[] { 2, 1 }; g.shows = Kids("shows", 2, 2); g.错误时打开 = new[] { failed }; g.saveOpenInfoKey = "g6_lamps"; g.DefaultValue = true; g.closeOBJ = new[] { g.transform }; });
+        Taps("shows", "2 1");
+        Host.Run(1.1f);
+        Assert.True(Opened);
+        p.gameObject.SetActive(true);
+        Taps("shows", "1");
+        Host.Run(1.1f);
+        Assert.True(failed.gameObject.activeSelf && !p.gameObject.activeSelf);
+        Assert.True(SQLManager.GetInstance().GetOPState("g6_failed", 0, 0, false));
+        Assert.False(SQLManager.GetInstance().GetOPState("g6_lamps", 0, 0, true));
+    }
+
+    [Fact]
+    public void g18_TappingLitLampsOpens()
+    {
+        g18_dianliang p = Lay<g18_dianliang>(18, g =>
+        {
+            g.showSpeed = 0.3f;
+            g.showTime = 30;
+            g.successNum = 2;
+            g.failedNum = 2;
+            g.btns = Kids("lamps", 20, 4);
+        });
+        for (int hit = 0; hit < 2; hit++)
+        {
+            Transform lit = null;
+            Assert.True(Host.Until(() => (lit = Array.Find(p.btns, b => b.GetChild(0).gameObject.activeSelf || b.GetChild(1).gameObject.activeSelf
+                || b.GetChild(2).gameObject.activeSelf || b.GetChild(3).gameObject.activeSelf)) != null));
+            Assert.False(Opened);
+            Host.Tap(lit.gameObject);
+        }
+        Assert.True(Opened);
+    }
+
+    [Fact]
+    public void g24_TheMeterShowsLowHighAndOpensAtTheNumber()
+    {
+        g24_dianbiao p = Lay<g24_dianbiao>(24, g => { g.answer = new[] { 4, 0, 7, 2 }; g.btns = Kids("btns", 4); g.shows = Kids("shows", 3); });
+        Taps("btns", "1 1 1 1 1");
+        Assert.True(On("shows/3") && !On("shows/1"));
+        Taps("btns", "1 1 1 1 1 1 1 1 1");
+        Assert.Equal("4", p.btns[0].GetComponent<Text>().text);
+        Assert.True(On("shows/1"));
+        Taps("btns", "3 3 3 3 3 3 3 4 4");
+        Assert.True(On("shows/2") && Opened);
+    }
+
+    [Fact]
+    public void g25_TheLampsLitAsTheAnswerSaysOpen()
+    {
+        Lay<g25_dianliang>(25, g => { g.answer = new[] { true, false, true }; g.btns = Kids("btns", 3); });
+        Taps("btns", "1 2 3");
+        Assert.False(Opened);
+        Taps("btns", "2");
+        Assert.True(Opened);
+    }
+
+    [Fact]
+    public void g25_TheBlocksPushedAndTurnedToTheirPlacesOpen()
+    {
+        g25_fangkuai p = Lay<g25_fangkuai>(25, g =>
+        {
+            g.moveNum = 100;
+            g.items = Kids("items", 2);
+            g.btns = new[] { At("1/left"), At("1/right"), At("2/left"), At("2/right") };
+        });
+        foreach (string move in new[] { "1/right", "1/right", "1/left", "2/right", "1/right" })
+        {
+            Tap(P + "/" + move);
+            Host.Run(0.6f);
+        }
+        Assert.Equal(-225.5f + 400, p.items[0].localPosition.x, 1);
+        Assert.Equal(270, p.items[0].localEulerAngles.z, 1);
+        Assert.True(Opened);
+    }
+
+    [Fact]
+    public void g25_ALineDrawnFromItsColourFillsTheCellsAndOpens()
+    {
+        Lay<g25_lianxian>(25, g =>
+        {
+            g.answer = new[] { 0, 1 };
+            g.choose = new[] { At("choose/1/1/1") };
+            g.btns = Array.ConvertAll(new[] { "up", "down", "left", "right" }, n => At("btns/" + n));
+            g.shows = At("shows");
+            At("shows/1/1/1");
+            At("shows/1/2/1");
+        });
+        Assert.False(On("shows/1/2/1"));
+        Tap(P + "/choose/1/1/1");
+        Taps("btns", "up right");
+        Assert.True(On("shows/1/2/1"));
+        Assert.True(Opened);
+    }
+
+    [Fact]
+    public void g26_TheBombSetRightOpensAndSetWrongFailsAndCloses()
+    {
+        guiziContl panel = Make<guiziContl>("Canvas_scene/PanelRoot/close");
+        g26_boom p = Lay<g26_boom>(26, g =>
+        {
+            g.startValue = new[] { "1", "1" };
+            g.answer = new[] { "2", "3" };
+            g.btns = new[] { Kids("btns/1", 3)[0].parent, Kids("btns/2", 3)[0].parent };
+            g.start = At("start");
+            g.failedOpen = Make(P + "/failed", typeof(baseGuizi)).transform;
+            g.failedOpen.gameObject.SetActive(false);
+            g.failedClosePanal = panel.transform;
+        });
+        Tap(P + "/start");
+        Assert.True(On("failed"));
+        Host.Run(3.5f);
+        Assert.False(p.gameObject.activeSelf || panel.gameObject.activeSelf);
+        panel.gameObject.SetActive(true);
+        p.gameObject.SetActive(true);
+        Taps("btns", "1 2 2");
+        Assert.True(On("btns/2/3"));
+        Tap(P + "/start");
+        Assert.True(Opened);
+    }
+
+    [Fact]
+    public void g26_TheViewerOpensAtOnceAndEachDialTurnsAndShowsItsView()
+    {
+        g26_shows p = Lay<g26_shows>(26, g => { g.btns = Kids("btns", 3); g.shows = Kids("shows", 3); });
+        Assert.True(Opened);
+        Taps("btns", "2");
+        Host.Run(0.6f);
+        Assert.Equal(90, p.btns[1].localEulerAngles.z, 1);
+        Assert.True(On("shows/2") && !On("shows/1"));
+    }
+
+    [Fact]
+    public void g27_TheGloveFromTheBarOpensAndIsKeptUsed()
+    {
+        GameManager.cur_level = 27;
+        SQLManager.GetInstance().ChangeGetItemState("g27_shoutao", 27, true);
+        Lay<g27_dianxian>(27, g => { g.LevelInGame = 27; g.click = At("click"); g.dian = At("dian"); });
+        Tap(P + "/click");
+        Host.Run(0.2f);
+        Assert.True(GameObject.Find(P + "/dian").GetComponent<Image>().color.a > 0.5f);
+        Tap("Canvas_ui/Root/itemBar/g27_shoutao");
+        Tap(P + "/click");
+        Assert.Empty(uiManager.instance.itemListName);
+        Assert.False(Opened);
+        Host.Run(0.6f);
+        Assert.True(Opened);
+        NewScene();
+        Host.Frame();
+        Assert.Empty(uiManager.instance.itemListName);
+    }
+
+    [Fact]
+    public void g27_TheLockPinsPushedInOrderOpenAndAWrongOneResets()
+    {
+        g27_suoxin p = Lay<g27_suoxin>(27, g => { g.answer = new[] { 2, 3 }; g.btns = Kids("btns", 3, 1); g.tiesi = At("tiesi"); g.y = new[] { 10f, 20f, 30f }; });
+        void Push(string pin) { Taps("btns", pin); Host.Run(0.6f); }
+        Push("2");
+        Assert.Equal(20, p.tiesi.localPosition.y, 1);
+        Assert.True(On("btns/2/0"));
+        Push("1");
+        Assert.False(On("btns/2/0"));
+        Push("2");
+        Push("3");
+        Assert.True(Opened);
+    }
+
+    [Fact]
+    public void g28_TilesSlidIntoTheGapInOrderOpen()
+    {
+        Lay<g28_huakuai>(28, g =>
+        {
+            g.btns = Kids("slots", 6);
+            foreach (string tile in new[] { "2/3", "3/2", "4/4", "5/5", "6/6" }) At("slots/" + tile);
+        });
+        foreach (string slot in new[] { "6", "2", "3", "1" })
+        {
+            Taps("slots", slot);
+            Host.Run(0.6f);
+        }
+        Assert.True(On("slots/2/2") && On("slots/3/3"));
+        Assert.True(Opened);
+    }
+
+    [Fact]
+    public void g29_AllLampsLitOpen()
+    {
+        Lay<g29_dianliang>(29, g => { g.shows = Kids("shows", 5); g.btns = Kids("btns", 5); });
+        Assert.True(On("shows/5") && !On("shows/1"));
+        Taps("btns", "1");
+        Assert.True(On("shows/1") && On("shows/3"));
+        Taps("btns", "2");
+        Assert.True(Opened);
+    }
+
+    [Fact]
+    public void g29_TheRadarShipReachesEachPointAndOpens()
+    {
+        g29_leida p = Lay<g29_leida>(29, g =>
+        {
+            g.x = g.y = 10;
+            g.answer = new[] { "4,0", "4,1" };
+            g.btns = Array.ConvertAll(new[] { "w", "e", "n", "s" }, n => At("btns/" + n));
+            g.item = At("item");
+            g.destination = At("dest");
+        });
+        Assert.Equal(-211 + 40, p.destination.localPosition.x, 1);
+        Taps("btns", "s w");
+        Host.Run(0.6f);
+        Assert.Equal(-211 + 40, p.item.localPosition.x, 1);
+        Assert.Equal(98, p.destination.localPosition.y, 1);
+        Taps("btns", "n");
+        Assert.True(Opened);
+    }
+
+    [Fact]
+    public void g29_DodgingTheStonesUntilTheEndOpensAndThreeHitsFail()
+    {
+        g29_duobi Dodge(int endTime)
+        {
+            Transform stone = Make("Canvas_scene/stones/stone", typeof(Image), typeof(g29_trigger)).transform;
+            guiziContl panel = Make<guiziContl>("Canvas_scene/PanelRoot/close");
+            return Lay<g29_duobi>(29, g =>
+            {
+                g.endTime = endTime;
+                g.item = Make(P + "/item", typeof(Image), typeof(CharacterController)).transform;
+                g.left = At("left");
+                g.right = At("right");
+                g.stoneList = new[] { stone };
+                g.stoneRoot = new[] { At("lane1"), At("lane2"), At("lane3") };
+                g.failedOpen = Make(P + "/failed", typeof(baseGuizi)).transform;
+                g.failedOpen.gameObject.SetActive(false);
+                g.failedClosePanal = panel.transform;
+            });
+        }
+        g29_duobi p = Dodge(1);
+        Tap(P + "/left");
+        Assert.Equal(7, p.item.localPosition.x, 1);
+        Host.Run(2.1f);
+        Transform hit = Array.Find(p.stoneRoot, lane => lane.childCount > 0).GetChild(0);
+        Host.TriggerEnter(hit.gameObject, p.item.GetComponent<CharacterController>());
+        Host.Run(6);
+        Assert.Equal(660, p.item.localPosition.y, 1);
+        Assert.True(Opened);
+
+        NewScene();
+        p = Dodge(20);
+        Host.Run(2.1f);
+        hit = Array.Find(p.stoneRoot, lane => lane.childCount > 0).GetChild(0);
+        for (int i = 0; i < 3; i++) Host.TriggerEnter(hit.gameObject, p.item.GetComponent<CharacterController>());
+        Assert.True(On("failed"));
+        Host.Run(2);
+        Assert.False(Shown("Canvas_scene/PanelRoot/close"));
+    }
+
+    [Fact]
+    public void g29_TheEndingFadesInAndPassesTheLevel()
+    {
+        GameManager.cur_level = 29;
+        Make(P + "/end", typeof(Image), typeof(g29_end));
+        Host.Run(4.9f);
+        Assert.Null(Host.LoadedScene);
+        Host.Run(0.2f);
+        Assert.Equal("loading", Host.LoadedScene);
+        Assert.Equal(1, GameManager.GetInstance().GetIsPassOver());
+    }
+
+    [Fact]
+    public void bookPT_PiecesDraggedIntoPlaceOpenAndOthersGoBack()
+    {
+        Make("Canvas_ui", typeof(Canvas));
+        bookPT p = Lay<bookPT>(9, g => { g.items = Kids("items", 2); g.colliders = Kids("colliders", 2); g.ans = Kids("ans", 2); At("colider"); });
+        foreach (Transform a in p.ans) a.gameObject.SetActive(false);
+        GameObject piece = p.items[0].gameObject;
+        Host.Drag(piece, Vector2.zero, new Vector2(300, 200));
+        Assert.Equal(0, piece.transform.localPosition.x, 1);
+        p.isIn[0] = p.isIn[1] = true;
+        Host.Drag(piece, Vector2.zero, new Vector2(300, 200));
+        Assert.True(On("ans/1") && !On("items/1"));
+        Host.Drag(p.items[1].gameObject, Vector2.zero, Vector2.one);
+        Assert.True(Opened);
+    }
+
+    [Fact]
+    public void Chess_PiecesOnTheirSquaresTapTheNextButton()
+    {
+        GameObject next = Make(P + "/next");
+        next.SetActive(false);
+        int taps = 0;
+        NewEventInterface.AddOnEvent(next.transform, tr => taps++);
+        GameObject board = Make(P + "/chess");
+        board.SetActive(false);
+        ChessGameController chess = board.AddComponent<ChessGameController>();
+        Transform grids = Kids("grids", 6)[0].parent, pieces = Kids("pieces", 5, 1)[0].parent;
+        foreach (var field in new[] { ("grids", (object)grids), ("pieces", pieces), ("click", next), ("piecesOnBoardAnswer", new[] { 0, 1, 2, 3, 4 }), ("piecesOnBoardAnswer1", new[] { 5, 4, 3, 2, 1 }) })
+            typeof(ChessGameController).GetField(field.Item1, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(chess, field.Item2);
+        board.SetActive(true);
+        Host.Frame();
+        foreach (int[] move in new[] { new[] { 0, 5 }, new[] { 1, 1 }, new[] { 2, 2 }, new[] { 3, 4 } })
+        {
+            chess.PieceClick(pieces.GetChild(move[0]));
+            chess.BoardClick(grids.GetChild(move[1]));
+        }
+        chess.BoardClick(grids.GetChild(5));
+        Assert.True(pieces.GetChild(0).gameObject.activeSelf);
+        chess.PieceClick(pieces.GetChild(0));
+        chess.BoardClick(grids.GetChild(0));
+        Assert.Equal(0, taps);
+        chess.PieceClick(pieces.GetChild(4));
+        chess.BoardClick(grids.GetChild(3));
+        Assert.Equal(1, taps);
+    }
 }
