@@ -67,7 +67,8 @@ namespace UnityEngine.UI
         protected void AddQuad(VertexHelper vh, Rect r)
         {
             int start = vh.currentVertCount;
-            Vector3[] corners = { new Vector3(r.x, r.y), new Vector3(r.x, r.y + r.height), new Vector3(r.x + r.width, r.y + r.height), new Vector3(r.x + r.width, r.y) };
+            // Top left, top right, bottom right, bottom left, as Unity lays a quad.
+            Vector3[] corners = { new Vector3(r.x, r.y + r.height), new Vector3(r.x + r.width, r.y + r.height), new Vector3(r.x + r.width, r.y), new Vector3(r.x, r.y) };
             foreach (Vector3 p in corners) vh.AddVert(new UIVertex { position = p, color = colorField });
             vh.AddTriangle(start, start + 1, start + 2);
             vh.AddTriangle(start + 2, start + 3, start);
