@@ -81,6 +81,10 @@ public class GameManagerTests : GameTest
         Assert.Equal("failed 第1关游戏: 主动返回首页", MissionAnalytics.Reports[2]);
         Host.Frame();
         Assert.True(gm != null);
+        GameManager.cur_level = 3;
+        gm.returnToHome();
+        Assert.Equal(122, GameManager.cur_level);
+        Assert.Equal(3, MissionAnalytics.Reports.Count);
 
         gm.loadLevel(30);
         Assert.Equal(1, gm.GetIsPassOver());
