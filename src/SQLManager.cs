@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using Microsoft.Data.Sqlite;
 using UnityEngine;
@@ -84,7 +85,7 @@ public class SQLManager
         using (SqliteCommand cmd = Command("SELECT name FROM getItem WHERE level = $p0 AND got = 1 AND name NOT IN (SELECT name FROM putItem WHERE level = $p0 AND put = 1) ORDER BY rowid", level))
         using (SqliteDataReader reader = cmd.ExecuteReader())
         {
-            System.Collections.Generic.List<string> names = new System.Collections.Generic.List<string>();
+            List<string> names = new List<string>();
             while (reader.Read())
             {
                 names.Add(reader.GetString(0));

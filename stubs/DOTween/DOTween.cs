@@ -9,9 +9,9 @@ using UnityEngine.UI;
 namespace DG.Tweening
 {
     public delegate void TweenCallback();
-    public enum Ease { Unset, Linear, InQuad, OutQuad, InOutQuad, OutBack }
-    public enum LoopType { Restart, Yoyo, Incremental }
-    public enum RotateMode { Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd }
+    public enum Ease { Unset, Linear, OutQuad, OutBack }
+    public enum LoopType { Restart }
+    public enum RotateMode { Fast }
 
     public abstract class Tween
     {
@@ -19,7 +19,7 @@ namespace DG.Tweening
         internal float elapsed;
         internal int loops = 1, loopsDone;
         internal Ease ease = Ease.OutQuad;
-        internal TweenCallback onKill, onComplete;
+        internal TweenCallback onKill;
         internal bool alive = true, nested, updated;
 
         internal abstract float Duration { get; }
@@ -29,11 +29,9 @@ namespace DG.Tweening
         internal abstract void Rewind();
         internal virtual bool TargetGone { get { return false; } }
 
-        public bool IsActive() { return alive; }
-        public void Kill(bool complete = false)
+        internal void Kill()
         {
             if (!alive) return;
-            if (complete) Goto(Duration);
             alive = false;
             onKill?.Invoke();
         }
@@ -57,7 +55,6 @@ namespace DG.Tweening
             if (elapsed >= d && alive)
             {
                 alive = false;
-                onComplete?.Invoke();
                 onKill?.Invoke();
             }
         }
@@ -67,8 +64,6 @@ namespace DG.Tweening
             switch (ease)
             {
                 case Ease.Linear: return t;
-                case Ease.InQuad: return t * t;
-                case Ease.InOutQuad: return t < 0.5f ? 2 * t * t : 1 - 2 * (1 - t) * (1 - t);
                 case Ease.OutBack:
                     const float s = 1.70158f;
                     float u = t - 1;
@@ -187,10 +182,8 @@ namespace DG.Tweening
     public static class TweenSettingsExtensions
     {
         public static T SetEase<T>(this T t, Ease ease) where T : Tween { t.ease = ease == Ease.Unset ? Ease.OutQuad : ease; return t; }
-        public static T SetLoops<T>(this T t, int loops) where T : Tween { t.loops = loops; return t; }
         public static T SetLoops<T>(this T t, int loops, LoopType loopType) where T : Tween { t.loops = loops; return t; }
         public static T OnKill<T>(this T t, TweenCallback action) where T : Tween { t.onKill = action; return t; }
-        public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = action; return t; }
     }
 
     public static class ShortcutExtensions
@@ -198,23 +191,20 @@ namespace DG.Tweening
         static Vector3 Lerp(object a, Vector3 b, float t) { return Vector3.LerpUnclamped((Vector3)a, b, t); }
         static float Lerp(object a, float b, float t) { return (float)a + (b - (float)a) * t; }
 
-        /// <summary>Turns each angle the short way round (Fast), landing on the end angles given.</summary>
-        static Vector3 Turn(Vector3 from, Vector3 to, float t, RotateMode mode)
+        /// <summary>Turns each angle the short way round, landing on the end angles given.</summary>
+        static Vector3 Turn(Vector3 from, Vector3 to, float t)
         {
             if (t >= 1) return to;
-            Vector3 d = mode == RotateMode.Fast
-                ? new Vector3(Mathf.DeltaAngle(from.x, to.x), Mathf.DeltaAngle(from.y, to.y), Mathf.DeltaAngle(from.z, to.z))
-                : to - from;
-            return from + d * t;
+            return from + new Vector3(Mathf.DeltaAngle(from.x, to.x), Mathf.DeltaAngle(from.y, to.y), Mathf.DeltaAngle(from.z, to.z)) * t;
         }
 
         public static Tweener DOLocalRotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
         {
-            return new Tweener(target, duration, () => target.localEulerAngles, (s, t) => target.localRotation = Quaternion.Euler(Turn((Vector3)s, endValue, t, mode)));
+            return new Tweener(target, duration, () => target.localEulerAngles, (s, t) => target.localRotation = Quaternion.Euler(Turn((Vector3)s, endValue, t)));
         }
         public static Tweener DORotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
         {
-            return new Tweener(target, duration, () => target.eulerAngles, (s, t) => target.rotation = Quaternion.Euler(Turn((Vector3)s, endValue, t, mode)));
+            return new Tweener(target, duration, () => target.eulerAngles, (s, t) => target.rotation = Quaternion.Euler(Turn((Vector3)s, endValue, t)));
         }
         public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
         {
@@ -238,13 +228,10 @@ namespace DG.Tweening
         {
             return new Tweener(target, duration, () => target.position, (s, t) => target.position = Lerp(s, endValue, t));
         }
-        public static Tweener DOScale(this Transform target, Vector3 endValue, float duration)
-        {
-            return new Tweener(target, duration, () => target.localScale, (s, t) => target.localScale = Lerp(s, endValue, t));
-        }
         public static Tweener DOScale(this Transform target, float endValue, float duration)
         {
-            return target.DOScale(new Vector3(endValue, endValue, endValue), duration);
+            Vector3 end = new Vector3(endValue, endValue, endValue);
+            return new Tweener(target, duration, () => target.localScale, (s, t) => target.localScale = Lerp(s, end, t));
         }
         public static Tweener DOFade(this Graphic target, float endValue, float duration)
         {

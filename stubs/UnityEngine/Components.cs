@@ -11,7 +11,6 @@ namespace UnityEngine
         public static Camera main { get { return Object.FindObjectOfType<Camera>(); } }
         /// <summary>UI space is screen space here: points pass through.</summary>
         public Vector3 WorldToScreenPoint(Vector3 position) { return position; }
-        public Vector3 ScreenToWorldPoint(Vector3 position) { return position; }
     }
 
     public class Canvas : Behaviour
@@ -21,23 +20,15 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
-        public AudioClip clip;
-        public float volume = 1;
-        public bool loop, mute;
-        public bool isPlaying { get; private set; }
         /// <summary>Every clip played on this source, in order.</summary>
         public readonly List<AudioClip> played = new List<AudioClip>();
-        public void Play() { isPlaying = clip != null; if (clip != null) played.Add(clip); }
-        public void Stop() { isPlaying = false; }
         public void PlayOneShot(AudioClip c) { if (c != null) played.Add(c); }
     }
 
     public class Collider : Component
     {
-        public bool isTrigger;
         public bool enabled = true;
     }
-    public class BoxCollider : Collider { }
 
     public struct Ray { public Vector3 origin, direction; }
     public struct RaycastHit { public Transform transform; public Vector3 point; }

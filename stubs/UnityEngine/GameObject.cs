@@ -15,10 +15,6 @@ namespace UnityEngine
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, true) { }
-        public GameObject(string name, params Type[] components) : this(name, true)
-        {
-            foreach (Type t in components) AddComponent(t);
-        }
 
         internal GameObject(string name, bool inScene)
         {
@@ -30,8 +26,6 @@ namespace UnityEngine
 
         public Transform transform { get { return transformField; } }
         public GameObject gameObject { get { return this; } }
-        public string tag { get; set; } = "Untagged";
-        public int layer { get; set; }
         public bool activeSelf { get { return activeSelfField; } internal set { activeSelfField = value; } }
         public bool activeInHierarchy
         {
@@ -83,10 +77,7 @@ namespace UnityEngine
             foreach (Component c in components) if (!c.destroyed && c is T t) list.Add(t);
             return list.ToArray();
         }
-        public T GetComponentInChildren<T>(bool includeInactive = false) { return transformField.GetComponentInChildren<T>(includeInactive); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return transformField.GetComponentsInChildren<T>(includeInactive); }
-
-        public bool CompareTag(string t) { return tag == t; }
 
         public void SendMessage(string methodName) { SendMessage(methodName, null, true); }
         public void SendMessage(string methodName, object value) { SendMessage(methodName, value, false); }
@@ -125,11 +116,5 @@ namespace UnityEngine
             return null;
         }
 
-        public static GameObject FindWithTag(string tag)
-        {
-            foreach (GameObject go in Host.AllSceneObjects())
-                if (go.tag == tag && go.activeInHierarchy) return go;
-            return null;
-        }
     }
 }

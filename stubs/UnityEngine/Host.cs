@@ -113,7 +113,6 @@ namespace UnityEngine
         }
         public static void Release(GameObject go)
         {
-            Input.Release();
             Send(go, Pointer(go), ExecuteEvents.pointerUpHandler);
         }
         /// <summary>A drag from one screen point to another in the given number of moves.</summary>
@@ -131,7 +130,6 @@ namespace UnityEngine
                 Send(go, data, ExecuteEvents.dragHandler);
                 Frame();
             }
-            Input.Release();
             Send(go, Pointer(go), ExecuteEvents.pointerUpHandler);
             Send(go, Pointer(go), ExecuteEvents.endDragHandler);
         }

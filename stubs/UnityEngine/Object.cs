@@ -40,7 +40,6 @@ namespace UnityEngine
             else if (obj is Component c) Host.DestroyComponent(c);
             else obj.destroyed = true;
         }
-        public static void DestroyImmediate(Object obj) { Destroy(obj); }
         public static void DestroyObject(Object obj) { Destroy(obj); }
         public static void DestroyObject(Object obj, float t) { Destroy(obj, t); }
 
@@ -73,9 +72,7 @@ namespace UnityEngine
         public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, null, null, null, false); }
         public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Clone(original, parent, null, null, false); }
         public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Clone(original, parent, null, null, worldPositionStays); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Clone(original, null, position, rotation, true); }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Clone(original, parent, position, rotation, true); }
-        public static Object Instantiate(Object original) { return Clone(original, null, null, null, false); }
 
         /// <summary>
         /// Clones the original's GameObject hierarchy. References inside the hierarchy point at the
@@ -108,7 +105,6 @@ namespace UnityEngine
             copy.activeSelf = source.activeSelf;
             map[source] = copy;
             map[source.transform] = copy.transform;
-            copy.transform.CopyRect(source.transform);
             foreach (Component c in source.components)
             {
                 if (c is Transform || c.destroyed) continue;

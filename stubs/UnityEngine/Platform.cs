@@ -25,7 +25,6 @@ namespace UnityEngine
         public static SystemLanguage systemLanguage { get; set; }
         public static NetworkReachability internetReachability { get; set; }
         public static int targetFrameRate { get; set; }
-        public static bool isEditor { get { return false; } }
 
         static Application() { ResetDefaults(); }
         internal static void ResetDefaults()
@@ -59,51 +58,37 @@ namespace UnityEngine
             Host.RequestScene(name);
             return new AsyncOperation();
         }
-        public static void LoadLevel(string name) { Host.RequestScene(name); }
-        public static void Quit() { }
     }
 
     public class AsyncOperation : YieldInstruction
     {
         internal int frame = Host.frameCount;
         public bool isDone { get { return Host.frameCount > frame; } }
-        public float progress { get { return isDone ? 1 : 0; } }
-        public bool allowSceneActivation { get; set; } = true;
     }
 
     public static class Time
     {
         public static float time { get; internal set; }
         public static float deltaTime { get; internal set; }
-        public static float timeScale { get; set; } = 1;
-        public static float unscaledDeltaTime { get { return deltaTime; } }
-        public static float realtimeSinceStartup { get { return time; } }
-        public static int frameCount { get { return Host.frameCount; } }
     }
 
     public static class Input
     {
-        static bool held, down, up;
+        static bool down;
         /// <summary>Where the pointer is; the host moves it with taps and drags.</summary>
         public static Vector3 mousePosition { get; set; }
         public static bool GetMouseButtonDown(int button) { return button == 0 && down; }
-        public static bool GetMouseButton(int button) { return button == 0 && held; }
-        public static bool GetMouseButtonUp(int button) { return button == 0 && up; }
-        public static int touchCount { get { return held ? 1 : 0; } }
-        internal static void Press(Vector3 at) { mousePosition = at; held = true; down = true; }
-        internal static void Release() { held = false; up = true; }
-        internal static void EndFrame() { down = false; up = false; }
-        internal static void Reset() { held = down = up = false; mousePosition = Vector3.zero; }
+        internal static void Press(Vector3 at) { mousePosition = at; down = true; }
+        internal static void EndFrame() { down = false; }
+        internal static void Reset() { down = false; mousePosition = Vector3.zero; }
     }
 
     public static class Debug
     {
         public static void Log(object message) { Console.WriteLine(message); }
         public static void Log(object message, Object context) { Log(message); }
-        public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
         public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
         public static void LogError(object message, Object context) { LogError(message); }
-        public static void LogException(Exception e) { LogError(e); }
     }
 
     /// <summary>Kept in PlayerPrefs.json under persistentDataPath, written at every change.</summary>
@@ -140,20 +125,13 @@ namespace UnityEngine
         {
             return Values.TryGetValue(key, out JsonElement e) && e.ValueKind == JsonValueKind.Number && e.TryGetInt32(out int v) ? v : defaultValue;
         }
-        public static float GetFloat(string key, float defaultValue = 0)
-        {
-            return Values.TryGetValue(key, out JsonElement e) && e.ValueKind == JsonValueKind.Number ? e.GetSingle() : defaultValue;
-        }
         public static string GetString(string key, string defaultValue = "")
         {
             return Values.TryGetValue(key, out JsonElement e) && e.ValueKind == JsonValueKind.String ? e.GetString() : defaultValue;
         }
         public static void SetInt(string key, int value) { Set(key, value); }
-        public static void SetFloat(string key, float value) { Set(key, value); }
         public static void SetString(string key, string value) { Set(key, value); }
-        public static bool HasKey(string key) { return Values.ContainsKey(key); }
         public static void DeleteKey(string key) { if (Values.Remove(key)) Save(); }
-        public static void DeleteAll() { Values.Clear(); Save(); }
     }
 
     public class TextAsset : Object
@@ -161,7 +139,6 @@ namespace UnityEngine
         public string text { get; internal set; }
     }
     public class Sprite : Object { }
-    public class Texture : Object { }
     public class AudioClip : Object { }
 
     /// <summary>
@@ -181,7 +158,7 @@ namespace UnityEngine
             if (loaded.TryGetValue(key, out Object found)) return found;
             string file = Path.Combine(Application.dataPath, "Resources", path);
             Object result = null;
-            if (type == typeof(Sprite) || type == typeof(AudioClip) || type == typeof(Texture))
+            if (type == typeof(Sprite) || type == typeof(AudioClip))
             {
                 result = (Object)Activator.CreateInstance(type);
                 result.name = path.Substring(path.LastIndexOf('/') + 1);
@@ -235,7 +212,7 @@ namespace UnityEngine
     }
 
     /// <summary>A real HTTP GET, done when the response or the error arrives.</summary>
-    public class WWW : CustomYieldInstruction, IDisposable
+    public class WWW : CustomYieldInstruction
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
         volatile bool done;
@@ -261,6 +238,5 @@ namespace UnityEngine
                 done = true;
             });
         }
-        public void Dispose() { }
     }
 }

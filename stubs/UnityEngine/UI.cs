@@ -8,8 +8,6 @@ namespace UnityEngine
     {
         public Vector3 position;
         public Color32 color;
-        public Vector2 uv0;
-        public static UIVertex simpleVert { get { return new UIVertex { color = Color.white }; } }
     }
 }
 
@@ -23,8 +21,6 @@ namespace UnityEngine.UI
         public void Clear() { vertices.Clear(); indices.Clear(); }
         public void AddVert(UIVertex v) { vertices.Add(v); }
         public void AddTriangle(int a, int b, int c) { indices.Add(a); indices.Add(b); indices.Add(c); }
-        public void PopulateUIVertex(ref UIVertex vertex, int i) { vertex = vertices[i]; }
-        public void SetUIVertex(UIVertex vertex, int i) { vertices[i] = vertex; }
         /// <summary>The mesh as a triangle stream: three vertices a triangle.</summary>
         public void GetUIVertexStream(List<UIVertex> stream)
         {
@@ -76,22 +72,19 @@ namespace UnityEngine.UI
         void OnEnable() { SetVerticesDirty(); }
     }
 
-    public class MaskableGraphic : Graphic { }
-
-    public class Image : MaskableGraphic
+    public class Image : Graphic
     {
         [SerializeField] Sprite spriteField;
         public float alphaHitTestMinimumThreshold;
-        public float fillAmount = 1;
         public Sprite sprite { get { return spriteField; } set { spriteField = value; SetVerticesDirty(); } }
         public void SetNativeSize() { }
     }
 
     /// <summary>One quad a visible character, left to right.</summary>
-    public class Text : MaskableGraphic
+    public class Text : Graphic
     {
         [SerializeField] string textField = "";
-        public int fontSize = 14;
+        const int fontSize = 14;
         public virtual string text { get { return textField; } set { textField = value ?? ""; SetVerticesDirty(); } }
         protected override void OnPopulateMesh(VertexHelper vh)
         {
