@@ -70,44 +70,27 @@ static class Program
         return b.Uri.ToString();
     }
 
-    static GameObject Make(string path, params Type[] components)
-    {
-        Transform parent = null;
-        foreach (string part in path.Split('/'))
-        {
-            Transform next = parent == null ? GameObject.Find(part)?.transform : parent.Find(part);
-            if (next == null)
-            {
-                next = new GameObject(part).transform;
-                next.SetParent(parent, false);
-            }
-            parent = next;
-        }
-        foreach (Type t in components) parent.gameObject.AddComponent(t);
-        return parent.gameObject;
-    }
-
     /// <summary>
     /// The lock has three wheels of digits 1 to 3; the code 2-3-1 opens the drawer with the key.
     /// </summary>
     static void BuildScene()
     {
-        Make("Canvas_ui/Root/uiPanel/mask/root/Button_Gold/Text", typeof(Text));
-        Make("Canvas_talk/Root");
-        Make("Canvas_ui", typeof(uiManager), typeof(addMusicManager));
+        Host.Make("Canvas_ui/Root/uiPanel/mask/root/Button_Gold/Text", typeof(Text));
+        Host.Make("Canvas_talk/Root");
+        Host.Make("Canvas_ui", typeof(uiManager), typeof(addMusicManager));
         GameManager.cur_level = 22;
-        gameSceneManager scene = Make("Canvas_scene/PanelRoot").transform.parent.gameObject.AddComponent<gameSceneManager>();
-        scene.itemBar = Make("Canvas_ui/Root/itemBar").transform;
+        gameSceneManager scene = Host.Make("Canvas_scene/PanelRoot").transform.parent.gameObject.AddComponent<gameSceneManager>();
+        scene.itemBar = Host.Make("Canvas_ui/Root/itemBar").transform;
         GameManager.GetInstance();
 
-        GameObject drawer = Make("Canvas_scene/PanelRoot/drawer", typeof(baseGuizi), typeof(Image));
-        Make("Canvas_scene/PanelRoot/drawer/key", typeof(Image));
+        GameObject drawer = Host.Make("Canvas_scene/PanelRoot/drawer", typeof(baseGuizi), typeof(Image));
+        Host.Make("Canvas_scene/PanelRoot/drawer/key", typeof(Image));
         baseGuizi drawerStep = drawer.GetComponent<baseGuizi>();
         drawerStep.saveOpenInfoKey = "g22_drawer";
         drawerStep.LevelInGame = 22;
         drawer.SetActive(false);
 
-        GameObject panel = Make("Canvas_scene/PanelRoot/mima");
+        GameObject panel = Host.Make("Canvas_scene/PanelRoot/mima");
         panel.SetActive(false);
         g22_mima codeLock = panel.AddComponent<g22_mima>();
         codeLock.saveOpenInfoKey = "g22_mima";
@@ -117,9 +100,9 @@ static class Program
         codeLock.btns = new Transform[3];
         for (int i = 0; i < 3; i++)
         {
-            codeLock.btns[i] = Make("Canvas_scene/PanelRoot/mima/" + (i + 1), typeof(Image)).transform;
+            codeLock.btns[i] = Host.Make("Canvas_scene/PanelRoot/mima/" + (i + 1), typeof(Image)).transform;
             for (int digit = 1; digit <= 3; digit++)
-                Make("Canvas_scene/PanelRoot/mima/" + (i + 1) + "/digit" + digit, typeof(Image));
+                Host.Make("Canvas_scene/PanelRoot/mima/" + (i + 1) + "/digit" + digit, typeof(Image));
         }
         codeLock.openOBJ = new[] { drawer.transform };
         codeLock.closeOBJ = new[] { panel.transform };

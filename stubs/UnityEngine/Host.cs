@@ -104,6 +104,27 @@ namespace UnityEngine
             return condition();
         }
 
+        /// <summary>
+        /// The object at a path from a root, as a scene file would hold it: missing objects on the
+        /// path are made, and the components are added to the last one.
+        /// </summary>
+        public static GameObject Make(string path, params Type[] components)
+        {
+            Transform parent = null;
+            foreach (string part in path.Split('/'))
+            {
+                Transform next = parent == null ? GameObject.Find(part)?.transform : parent.Find(part);
+                if (next == null)
+                {
+                    next = new GameObject(part).transform;
+                    next.SetParent(parent, false);
+                }
+                parent = next;
+            }
+            foreach (Type t in components) parent.gameObject.AddComponent(t);
+            return parent.gameObject;
+        }
+
         // Pointer input, delivered as Unity's EventSystem does after its raycast.
         public static void Tap(GameObject go) { Press(go); Release(go); Send(go, Pointer(go), ExecuteEvents.pointerClickHandler); }
         public static void Press(GameObject go)

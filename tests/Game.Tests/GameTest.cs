@@ -90,20 +90,7 @@ public abstract class GameTest : IDisposable
     /// </summary>
     protected static GameObject Make(string path, params Type[] components)
     {
-        string[] parts = path.Split('/');
-        Transform parent = null;
-        foreach (string part in parts)
-        {
-            Transform next = parent == null ? GameObject.Find(part)?.transform : parent.Find(part);
-            if (next == null)
-            {
-                next = new GameObject(part).transform;
-                next.SetParent(parent, false);
-            }
-            parent = next;
-        }
-        foreach (Type t in components) parent.gameObject.AddComponent(t);
-        return parent.gameObject;
+        return Host.Make(path, components);
     }
 
     protected static T Make<T>(string path) where T : Component
