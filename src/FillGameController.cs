@@ -24,7 +24,7 @@ public class FillGameController : MonoBehaviour
     {
         
         // Guard against a second tap while the pour animation and its coroutine are still running;
-        // cleared only at the end of After or when no valid source is selected.
+        // cleared only at the end of After, or when no valid source is selected or the target is full.
         if (!isFilling)
         {
             isFilling = true;
@@ -61,6 +61,11 @@ public class FillGameController : MonoBehaviour
                         StartCoroutine(After(1.6f,1));
                         return;
                     }
+                isFilling = false;
+                Return.SetActive(true);
+            }
+            else
+            {
                 isFilling = false;
                 Return.SetActive(true);
             }

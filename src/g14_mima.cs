@@ -16,6 +16,13 @@ public class g14_mima : baseGuizi
     private string value;
     private int countNum;
     private bool isover;
+    private Vector3 laidOut;
+
+    private void Awake()
+    {
+        base.Awake();
+        laidOut = count.localPosition;
+    }
 
     private void Start()
     {
@@ -28,11 +35,11 @@ public class g14_mima : baseGuizi
     {
         base.OnEnable();
         string str = GetOtherInfo("g14_mima", "0", -1, -1);
-        // The saved number of solved codes restores the marker's offset, e.g. 2 solved moves it
-        // down 136.
+        // The saved number of solved codes restores the marker's offset from its laid-out
+        // position, e.g. 2 solved puts it 136 below, however often the panel is reopened.
         countNum = int.Parse(str);
         RectTransform rect = count.GetComponent<RectTransform>();
-        rect.transform.localPosition += new Vector3(0,(countNum * -68),0);
+        rect.transform.localPosition = laidOut + new Vector3(0,(countNum * -68),0);
         value = "";
         for (int i = 0; i < shows.Length; i++)
         {

@@ -118,5 +118,6 @@ public class gameSceneManager : MonoBehaviour
         if (item != null)
             Destroy(item.gameObject);
         uiManager.instance.itemListName.Remove(name);
+        SQLManager.GetInstance().ChangeGetItemState(name, GameManager.cur_level, false);
     }
 }

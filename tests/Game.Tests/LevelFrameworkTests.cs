@@ -313,6 +313,9 @@ public class LevelFrameworkTests : GameTest
         PourInto("g2_s10_EmptyCan", "g2_s10_HalfShampooBottle");
         Assert.Equal(new[] { "g2_s10_HalfCan", "g2_s10_EmptyShampooBottle" }, uiManager.instance.itemListName);
         Use("g2_s10_EmptyShampooBottle", water.Fill);
+        can.GetComponent<Image>().sprite = Resources.Load<Sprite>("item1/g2_s10_FullCan");
+        can.Fill();
+        Assert.True(water.returnBtn.activeSelf);
         PourInto("g2_s10_HalfCan", "g2_s10_FullShampooBottle");
         Use("g2_s10_FullCan", water.Pour);
         PourInto("g2_s10_EmptyCan", "g2_s10_HalfShampooBottle");

@@ -388,9 +388,10 @@ public class PuzzleTests : GameTest
                 g.answer = new[] { "12", "3" };
             });
         }
-        Code();
+        g14_mima p = Code();
         Taps("btns", "1 2");
         Host.Run(0.6f);
+        for (int i = 0; i < 2; i++) { p.gameObject.SetActive(false); p.gameObject.SetActive(true); }
         Assert.Equal(-68, GameObject.Find(P + "/count").transform.localPosition.y, 1);
         Assert.Equal("", GameObject.Find(P + "/shows/1").GetComponent<Text>().text);
         NewScene();
@@ -410,6 +411,7 @@ public class PuzzleTests : GameTest
         {
             return Lay<g18_chilun>(18, g =>
             {
+                g.LevelInGame = 18;
                 g.btns = Kids("btns", 8, 0, 0);
                 g.shows = g.btns;
                 foreach (Transform b in g.btns)
@@ -431,6 +433,13 @@ public class PuzzleTests : GameTest
         NewScene();
         Gears();
         Assert.True(On("btns/0/g18_zhong2") && !On("btns/7/g18_da"));
+        Assert.Equal(new[] { "g18_da" }, uiManager.instance.itemListName);
+        Tap("Canvas_ui/Root/itemBar/g18_da");
+        Taps("btns", "7");
+        NewScene();
+        Gears();
+        Assert.True(On("btns/7/g18_da"));
+        Assert.Empty(uiManager.instance.itemListName);
     }
 
     [Fact]
