@@ -1,6 +1,6 @@
 // Stand-in for the Unity player loop: the one scene, the lifecycle calls (Awake, OnEnable, Start,
-// Update, FixedUpdate, LateUpdate, OnDisable, OnDestroy), coroutines, scene loads and the pointer
-// input that Unity's EventSystem would deliver. The example and the tests call it to run frames.
+// Update, FixedUpdate, LateUpdate, OnDisable, OnDestroy), coroutines, scene loads, the pointer
+// input that Unity's EventSystem would deliver and the trigger calls of its physics. The example and the tests call it to run frames.
 using System;
 using System.Collections;
 using System.Collections.Concurrent;
@@ -158,6 +158,11 @@ namespace UnityEngine
         public static void TriggerEnter(GameObject go, Collider other)
         {
             using (Enter()) go.SendMessage("OnTriggerEnter", other);
+        }
+        /// <summary>Calls OnTriggerExit on the object's scripts, where Unity's physics would.</summary>
+        public static void TriggerExit(GameObject go, Collider other)
+        {
+            using (Enter()) go.SendMessage("OnTriggerExit", other);
         }
 
         static PointerEventData Pointer(GameObject go)

@@ -798,18 +798,35 @@ public class PuzzleTests : GameTest
     }
 
     [Fact]
-    public void bookPT_PiecesDraggedIntoPlaceOpenAndOthersGoBack()
+    public void bookPT_PiecesDroppedOnTheirTargetsOpenAndOthersGoBack()
     {
         Make("Canvas_ui", typeof(Canvas));
-        bookPT p = Lay<bookPT>(9, g => { g.items = Kids("items", 2); g.colliders = Kids("colliders", 2); g.ans = Kids("ans", 2); At("colider"); });
+        bookPT p = Lay<bookPT>(9, g =>
+        {
+            At("colider").gameObject.SetActive(false);
+            g.items = Kids("items", 2);
+            g.colliders = Kids("colider", 2);
+            g.ans = Kids("ans", 2);
+            foreach (Transform t in g.colliders) t.gameObject.AddComponent<bookPT_colider>();
+            foreach (Transform t in g.items) t.gameObject.AddComponent<Collider>();
+        });
         foreach (Transform a in p.ans) a.gameObject.SetActive(false);
-        GameObject piece = p.items[0].gameObject;
-        Host.Drag(piece, Vector2.zero, new Vector2(300, 200));
-        Assert.Equal(0, piece.transform.localPosition.x, 1);
-        p.isIn[0] = p.isIn[1] = true;
-        Host.Drag(piece, Vector2.zero, new Vector2(300, 200));
+        Host.Run(1.1f);
+        void DropOn(int item, int target, bool left = false)
+        {
+            Collider body = p.items[item].GetComponent<Collider>();
+            Host.TriggerEnter(p.colliders[target].gameObject, body);
+            if (left) Host.TriggerExit(p.colliders[target].gameObject, body);
+            Host.Drag(p.items[item].gameObject, Vector2.zero, new Vector2(300, 200));
+        }
+        DropOn(0, 1);
+        DropOn(0, 0, true);
+        Assert.Equal(0, p.items[0].localPosition.x, 1);
+        Host.Drag(p.items[1].gameObject, Vector2.zero, new Vector2(300, 200));
+        Assert.Equal(0, p.items[1].localPosition.x, 1);
+        DropOn(0, 0);
         Assert.True(On("ans/1") && !On("items/1"));
-        Host.Drag(p.items[1].gameObject, Vector2.zero, Vector2.one);
+        DropOn(1, 1);
         Assert.True(Opened);
     }
 
