@@ -7,17 +7,21 @@ using UnityEngine;
 public class ADBase : MonoBehaviour
 {
     /// <summary>
-    /// Loads the banner when the provider has one.
+    /// Loads the banner when the provider has one and ads are not removed.
     /// </summary>
     public void Start()
     {
-        if (hasBanner())
+        if (hasBanner() && !global::GetInstance<ADManager>.Instance().noAds())
             loadBanner();
     }
 
+    /// <summary>
+    /// The platform whose SDK plays this provider's ads, as ADManager.isOkPltfm reads it:
+    /// "android" on Android.
+    /// </summary>
     public virtual string GetSDKName()
     {
-        return GetType().Name;
+        return Application.platform.ToString().ToLowerInvariant();
     }
 
     public virtual bool AdInterstitialReady()

@@ -119,7 +119,7 @@ public class ADManager : MonoBehaviour {
     //播激励视频
     public void PlayRewardedVideo(ShowOverCallback cb) {
         // The callback is stored even if no provider is ready, and it runs only when an ad reports
-        // Finished.
+        // Finished; a plain video started before that drops it.
         showOverCallback = cb;
         for (int i = 0; i < adList.Count; i++) {
             if (adList[i].AdRewardVideoReady()) {
@@ -133,6 +133,7 @@ public class ADManager : MonoBehaviour {
         for (int i = 0; i < adList.Count; i++) {
             if (adList[i].AdNorVideoReady()) {
                 isADShowing = true;
+                showOverCallback = null;
                 adList[i].PlayNorVideo();
                 // Restart the return-to-app timer from this ad.
                 lastShowAdTime = 0;

@@ -529,7 +529,7 @@ public class GameManager : MonoBehaviour
         global::GetInstance<ADManager>.Instance().showBanner();
         if (cur_level > 2)
         {
-            global::GetInstance<ADManager>.Instance().PlayNorVideo();
+            global::GetInstance<ADManager>.Instance().showInter();
         }
         upDataADTime();
     }
@@ -658,6 +658,7 @@ public class GameManager : MonoBehaviour
         PanelManager.GetInstance().closeWaiting();
         if (uiManager.instance != null)
             uiManager .instance.HeidADBG();
+        global::GetInstance<ADManager>.Instance().heidBanner();
     }
     /// <summary>
     /// On level 1 the first hint page is free until a stored value says otherwise. Other levels

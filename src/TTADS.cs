@@ -67,7 +67,7 @@ public class TTADS : ADBase
         if (timerID != 0) {
             timerManager.GetInstance().cancelTimer(timerID);
         }
-        timerID = timerManager.GetInstance().addTimer(30f, 30f, (timerId, userData) => { showbanner(); });
+        timerID = timerManager.GetInstance().addTimer(30f, 30f, (timerId, userData) => { global::GetInstance<ADManager>.Instance().showBanner(); });
 
         // Show at once when loaded instead of waiting for the timer.
         if (TTM.IsBannerLoadReady())

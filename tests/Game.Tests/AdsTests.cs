@@ -1,4 +1,5 @@
 using AdService;
+using BillingService;
 using UnityEngine;
 using Xunit;
 
@@ -40,16 +41,17 @@ public class AdsTests : GameTest
     [Fact]
     public void TheAdConfigFromTheServerReordersTheProvidersAndSetsTheAdTime()
     {
-        void Launch(string configURL)
+        void Launch(string configURL, RuntimePlatform platform = RuntimePlatform.LinuxPlayer)
         {
             Host.Reset();
             Application.systemLanguage = SystemLanguage.ChineseSimplified;
+            Application.platform = platform;
             LevelScene();
             GameManager.ADConfigURL = configURL;
             StartGame();
         }
-        Launch(LocalServer("2,1\n90\n"));
-        Assert.True(Host.Until(() => Ads().adList[0] is UnityAd));
+        Launch(LocalServer("2,1\n90\n"), RuntimePlatform.Android);
+        Assert.True(Host.Until(() => Ads().adList.Count == 2 && Ads().adList[0] is UnityAd));
         Assert.Equal(90, GameManager.showADTimes);
 
         Launch(LocalServer("2\n0\n"));
@@ -81,6 +83,10 @@ public class AdsTests : GameTest
             gm.showSDPanel();
         }
         Assert.Equal(new[] { "rewardedVideo", "rewardedVideo", "rewardedVideo" }, UnityAdsSdk.Shown);
+        Assert.Equal(4, gm.getTipsCount());
+        UnityAdsSdk.MakeReady("video", AdResult.Finished);
+        Ads().showInter();
+        Assert.Equal("video", UnityAdsSdk.Shown[3]);
         Assert.Equal(4, gm.getTipsCount());
     }
 
@@ -129,19 +135,33 @@ public class AdsTests : GameTest
     }
 
     [Fact]
-    public void TheBannerShowsHidesAndRefreshesThroughItsProviderUntilAdsAreRemoved()
+    public void TheBannerShowsAndRefreshesAndNoAdPlaysOnceAdsAreBoughtOff()
     {
-        ChineseAndroid();
-        AndroidJavaObject.Answers["IsBannerLoadReady"] = true;
-        StartGame();
-        Host.Frame();
-        Assert.Single(AndroidJavaObject.Calls, TT + "showBannerAd()");
+        int BannerShows() { return AndroidJavaObject.Calls.FindAll(c => c == TT + "showBannerAd()").Count; }
+        void Launch()
+        {
+            ChineseAndroid();
+            AndroidJavaObject.Answers["IsBannerLoadReady"] = true;
+            StartGame();
+            Host.Frame();
+        }
+        Launch();
+        Assert.Equal(1, BannerShows());
         Host.Run(30.1f);
-        Assert.Equal(2, AndroidJavaObject.Calls.FindAll(c => c == TT + "showBannerAd()").Count);
-        Ads().heidBanner();
+        Assert.Equal(2, BannerShows());
+        AppStore.SetPaid("remove_ad");
+        GameManager.BuyAD();
         Assert.Contains(TT + "hideBannerAd()", AndroidJavaObject.Calls);
-        PlayerPrefs.SetInt("ads", 1);
-        Ads().showBanner();
-        Assert.Equal(2, AndroidJavaObject.Calls.FindAll(c => c == TT + "showBannerAd()").Count);
+        UnityAdsSdk.MakeReady("video", AdResult.Finished);
+        GameManager.cur_level = 3;
+        GameManager.GetInstance().loadOver();
+        Host.Run(30.1f);
+        Assert.Equal(2, BannerShows());
+        Assert.Empty(UnityAdsSdk.Shown);
+
+        Host.Reset();
+        Launch();
+        Host.Run(30.1f);
+        Assert.Equal(0, BannerShows());
     }
 }
