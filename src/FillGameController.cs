@@ -24,7 +24,7 @@ public class FillGameController : MonoBehaviour
     {
         
         // Guard against a second tap while the pour animation and its coroutine are still running;
-        // cleared only at the end of After, or when no valid source is selected or the target is full.
+        // cleared only at the end of After, when no valid source is selected or at a full target.
         if (!isFilling)
         {
             isFilling = true;
