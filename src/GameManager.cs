@@ -1048,10 +1048,11 @@ public class GameManager : MonoBehaviour
 
     IEnumerator closeCoro(int second)
     {
-        // This closes whichever waiting panel is current when the delay ends, which may be a newer
-        // one opened by a later showWaiting call.
+        // Closes only the panel shown with this delay, not a newer one from a later showWaiting.
+        GameObject panel = waitingPanel;
         yield return new WaitForSeconds(second);
-        closeWaiting_();
+        if (waitingPanel == panel)
+            closeWaiting_();
     }
 
     public void goToWB()

@@ -124,7 +124,7 @@ public class MiniGameController : MonoBehaviour
 
     void Update()
     {
-        if (CompletionChecksOnUpdate)
+        if (CompletionChecksOnUpdate && !Pause)
         {
             CheckCompletion();
         }

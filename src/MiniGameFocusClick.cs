@@ -30,7 +30,8 @@ public class MiniGameFocusClick : MiniGameNodeClick
             Transform child = clickedGO.transform.Find("Focus");
             if (!child)
             {
-                focus = Instantiate(new GameObject(), clickedGO.transform);
+                focus = new GameObject();
+                focus.transform.SetParent(clickedGO.transform, false);
                 if (useSeparateFocusSprite)
                 {
                     // With separate sprites, focusSprites is indexed by the node's position in

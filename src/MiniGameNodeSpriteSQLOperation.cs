@@ -11,9 +11,9 @@ public class MiniGameNodeSpriteSQLOperation : MiniGameSQLOperation
         foreach (var go in controller.Nodes)
         {
             // Stored per node under Key plus the node name. An empty result means nothing was
-            // saved, and the sprite is left alone.
+            // saved, and -1 a sprite not in sprites; either way the sprite is left alone.
             var index = SQLManager.GetInstance().GetOtherInfo(Key + go.name, "", LevelInGame, SceneInLevel);
-            if (index != "")
+            if (index != "" && index != "-1")
             {
                 go.GetComponent<Image>().sprite = sprites[System.Convert.ToInt32(index)];
             }

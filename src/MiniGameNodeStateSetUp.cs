@@ -26,16 +26,15 @@ public class MiniGameNodeStateSetUp : MiniGameSetUp
             {
                 // Random states are in the range 0 to maxState-1.
                 int z = rdm.Next(maxState);
-                // Add throws if a node is already a key, so a second SetUp on the same dictionary
-                // fails.
-                StateDic.Add(controller.Nodes[i], z);
+                // A second SetUp replaces the node's earlier state.
+                StateDic[controller.Nodes[i]] = z;
                 SetUpNodeState?.Invoke(controller.Nodes[i], z);
             }
             else
             {
                 // The fixed states are matched to nodes by index. NodeStates needs one entry per
                 // node.
-                StateDic.Add(controller.Nodes[i], NodeStates[i]);
+                StateDic[controller.Nodes[i]] = NodeStates[i];
                 SetUpNodeState?.Invoke(controller.Nodes[i], NodeStates[i]);
             }
         }

@@ -12,11 +12,10 @@ public class MiniGameRotateClick : MiniGameNodeClick
     public override async Task NodeClick(GameObject clickedGO)
     {
         await Task.Delay(StartDelay);
-        // The target adds RotateValue to the current world Z angle, then is applied as a local
-        // rotation.
+        // The target adds RotateValue to the current local Z angle.
         clickedGO.transform.DOLocalRotate(
-                new Vector3(clickedGO.transform.eulerAngles.x, clickedGO.transform.eulerAngles.y,
-                    clickedGO.transform.eulerAngles.z + RotateValue), (Duration + 0f) / 1000).SetEase(RotateStyle);
+                new Vector3(clickedGO.transform.localEulerAngles.x, clickedGO.transform.localEulerAngles.y,
+                    clickedGO.transform.localEulerAngles.z + RotateValue), (Duration + 0f) / 1000).SetEase(RotateStyle);
         // Waits out the tween so the awaiting caller continues only when the rotation is done.
         await Task.Delay(Duration);
     }

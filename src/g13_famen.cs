@@ -27,6 +27,9 @@ public class g13_famen : baseGuizi {
 
     private void click(Transform go)
     {
+        // Once the whole sequence is in, further presses are ignored.
+        if (count == answer.Length)
+            return;
         audioManager.GetInstance().PlaySoundEffect("music/btnCommon");
         // Button names must parse as integers matching entries in answer; a wrong press resets
         // progress to the first entry.

@@ -49,7 +49,7 @@ public class g14_mima : baseGuizi
 
     private void click(Transform go)
     {
-        if (isover)
+        if (isover || countNum == answer.Length)
         {
             return;
         }
@@ -64,8 +64,8 @@ public class g14_mima : baseGuizi
                 break;
             }
         }
-        // answer[countNum] is indexed before completion is checked, so no input may arrive once
-        // countNum equals answer.Length; isover covers that only after the tween callback.
+        // answer[countNum] is indexed before completion is checked, so input stops once countNum
+        // equals answer.Length, also after a reload, where isover starts false.
         if (value.Length == answer[countNum].Length)
         {
             if (value.Equals(answer[countNum]))

@@ -107,8 +107,10 @@ public class g16_pojieji : baseGuizi {
     private void click(Transform go)
     {
         audioManager.GetInstance().PlaySoundEffect("music/btnCommon");
-        // count is never bounded here; after four presses check either resets it or calls
-        // OtherCheck, and presses after OtherCheck would index past the arrays.
+        // After four presses check either resets count or calls OtherCheck; presses after
+        // OtherCheck are ignored.
+        if (count == 4)
+            return;
         control[count] = false;
         value[count].GetComponent<Text>().text = shows[count].GetChild(2).GetComponent<Text>().text;
         count++;

@@ -44,6 +44,9 @@ public class g20_shuiwei : baseGuizi
 
     void rightClick(Transform go)
     {
+        // Once all four presses are in, further presses are ignored.
+        if (count == answer.Length)
+            return;
         audioManager.GetInstance().PlaySoundEffect("music/btnCommon");
         Sequence sequence = DOTween.Sequence();
         if (answer[count] == 1)
@@ -118,6 +121,9 @@ public class g20_shuiwei : baseGuizi
     /// </summary>
     void leftClick(Transform go)
     {
+        // Once all four presses are in, further presses are ignored.
+        if (count == answer.Length)
+            return;
         audioManager.GetInstance().PlaySoundEffect("music/btnCommon");
         Sequence sequence = DOTween.Sequence();
         if (answer[count] == 2)

@@ -35,6 +35,9 @@ public class g21_chaidan : baseGuizi
     }
     void click(Transform go, params object[] obj)
     {
+        // Once every answer wire is cut, the rest can no longer be cut.
+        if (count == answer.Length)
+            return;
         audioManager.GetInstance().PlaySoundEffect("music/btnCommon");
         int index = (int)obj[0];
         shows[index].gameObject.SetActive(true);

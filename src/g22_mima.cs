@@ -47,6 +47,7 @@ public class g22_mima : baseGuizi
             {
                 if (i != go.childCount - 1)
                 {
+                    go.GetChild(i).gameObject.SetActive(false);
                     go.GetChild(i + 1).gameObject.SetActive(true);
                     // Advances one child; child i lit becomes child i+1, stored as i+2.
                     value[int.Parse(go.name) - 1] = i + 2;

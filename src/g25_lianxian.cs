@@ -89,6 +89,9 @@ public class g25_lianxian : baseGuizi
     }
     void click(Transform go)
     {
+        // The arrows draw only once a colour is chosen.
+        if (nowColor == null)
+            return;
         audioManager.GetInstance().PlaySoundEffect("music/btnCommon");
         if (go.name.Equals("up"))
         {

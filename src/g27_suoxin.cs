@@ -33,7 +33,7 @@ public class g27_suoxin : baseGuizi {
         }
         count = 0;
         // Reset puts the pick at height y[2], so y needs at least three entries.
-        tiesi.GetComponent<RectTransform>().anchoredPosition = new Vector2(tiesi.position.x, y[2]);
+        tiesi.GetComponent<RectTransform>().anchoredPosition = new Vector2(tiesi.GetComponent<RectTransform>().anchoredPosition.x, y[2]);
     }
 
     void click(Transform go, object[] obj)

@@ -33,6 +33,7 @@ public class g29_leida : baseGuizi {
         // Starts at column 5, row 0, showing the first target.
         nowX = 5;
         nowY = 0;
+        count = 0;
         // Grid cell to position: -211 + column*x, 88 + row*y.
         item.GetComponent<RectTransform>().localPosition = new Vector3(-211 + nowX * x, 88 + nowY * y);
         string[] temp = answer[0].Split(',');
@@ -88,6 +89,9 @@ public class g29_leida : baseGuizi {
 
     void check()
     {
+        // Once the last point is reached, moves check nothing more.
+        if (count == answer.Length)
+            return;
         string[] temp = answer[count].Split(',');
         int dx = int.Parse(temp[0]);
         int dy = int.Parse(temp[1]);

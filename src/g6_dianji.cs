@@ -24,6 +24,9 @@ public class g6_dianji : baseGuizi {
     }
 
     private void click(Transform go) {
+        // Once the whole sequence is in, further clicks are ignored.
+        if (count == answer.Length)
+            return;
         audioManager.GetInstance().PlaySoundEffect("music/btnCommon");
         Sequence seq = DOTween.Sequence();
         // count is increased now, not when the flash ends, so a quick next click is already tested

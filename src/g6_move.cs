@@ -137,7 +137,7 @@ public class g6_move : baseGuizi {
         }
         // Collecting all three pickups closes door 1 again.
         if (caiDanCount == 3) {
-            transform.Find("墙/men1/open").gameObject.SetActive(false);
+            openOrClose("1");
         }
     }
 

@@ -26,6 +26,9 @@ public class g10_door : baseGuizi
 
     void click(Transform go)
     {
+        // The third turn is the last; taps while it is still running are ignored.
+        if (count == 3)
+            return;
         audioManager.GetInstance().PlaySoundEffect("music/btnCommon");
 
         Sequence s = DOTween.Sequence();
@@ -101,7 +104,9 @@ public class g10_patizi : baseGuizi
         else value[count] = 2;
         if (value[count] == answer[count])
         {
-            float bgY = bg.GetComponent<RectTransform>().anchoredPosition.y;
+            // The step is counted from the start position, so a press during a scroll still lands
+            // on its own step.
+            float bgY = 847 - movey * count;
             bg.DOLocalMoveY(bgY - movey, time);
             count++;
         }

@@ -40,6 +40,7 @@ public class LevelFrameworkTests : GameTest
         foreach (string wheel in new[] { "1", "1", "2", "2", "3" })
             Tap("Canvas_scene/PanelRoot/mima/" + wheel);
         Assert.False(Shown("Canvas_scene/PanelRoot/drawer"));
+        Assert.True(Shown("Canvas_scene/PanelRoot/mima/2/1") && !Shown("Canvas_scene/PanelRoot/mima/2/0"));
 
         Tap("Canvas_scene/PanelRoot/mima/2");
         Assert.True(Shown("Canvas_scene/PanelRoot/drawer"));
@@ -170,10 +171,10 @@ public class LevelFrameworkTests : GameTest
             Make("Canvas_scene/PanelRoot/letters/btns/2");
         });
         Host.Frame();
-        for (int turn = 0; turn < 4; turn++)
+        for (int turn = 0; turn < 5; turn++)
         {
             Tap("Canvas_scene/PanelRoot/door/lun");
-            Host.Run(0.6f);
+            if (turn != 2) Host.Run(0.6f);
         }
         Assert.Equal(270, door.lun.localEulerAngles.z, 1);
         Assert.Equal(-270, door.gun1.localPosition.x, 1);

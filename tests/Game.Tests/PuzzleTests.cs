@@ -185,6 +185,10 @@ public class PuzzleTests : GameTest
         Collider body = avatar.GetComponent<CharacterController>();
         Host.TriggerEnter(GameObject.Find(P + "/墙/1"), body);
         Assert.True(On("墙/men1/open") && !On("墙/men1/close"));
+        foreach (string pickup in new[] { "6", "7", "8" }) Host.TriggerEnter(GameObject.Find(P + "/墙/" + pickup), body);
+        Assert.True(!On("墙/men1/open") && On("墙/men1/close"));
+        Host.TriggerEnter(GameObject.Find(P + "/墙/1"), body);
+        Assert.True(On("墙/men1/open"));
         Host.TriggerEnter(GameObject.Find(P + "/墙/5"), body);
         Assert.True(Opened);
         Assert.True(GameManager.GetInstance().hasOverPage[12]);
@@ -315,6 +319,8 @@ public class PuzzleTests : GameTest
         Tap(P + "/foot");
         Assert.True(Opened);
         Assert.False(On("foot"));
+        Host.Run(0.6f);
+        Assert.Equal(847 - 2 * 234.5f, p.bg.localPosition.y, 1);
     }
 
     [Fact]
@@ -470,14 +476,14 @@ public class PuzzleTests : GameTest
         Lay<g21_chaidan>(21, p =>
         {
             p.answer = new[] { 2, 1 };
-            p.btns = Kids("btns", 2);
-            p.shows = Kids("cut", 2);
+            p.btns = Kids("btns", 3);
+            p.shows = Kids("cut", 3);
             p.failedOpen = At("failed");
             p.failedOpen.gameObject.SetActive(false);
         });
-        Taps("btns", "2 1");
+        Taps("btns", "2 1 3");
         Assert.True(On("cut/1") && !On("btns/1") && !On("failed"));
-        Assert.True(Opened);
+        Assert.True(Opened && On("btns/3"));
     }
 
     [Fact]
@@ -531,7 +537,7 @@ public class PuzzleTests : GameTest
         failed.GetComponent<baseGuizi>().saveOpenInfoKey = "g6_failed";
         failed.gameObject.SetActive(false);
         g6_dianji p = Lay<g6_dianji>(6, g => { g.answer = new[] { 2, 1 }; g.shows = Kids("shows", 2, 2); g.错误时打开 = new[] { failed }; g.saveOpenInfoKey = "g6_lamps"; g.DefaultValue = true; g.closeOBJ = new[] { g.transform }; });
-        Taps("shows", "2 1");
+        Taps("shows", "2 1 1");
         Host.Run(1.1f);
         Assert.True(Opened);
         p.gameObject.SetActive(true);
@@ -619,6 +625,7 @@ public class PuzzleTests : GameTest
             At("shows/1/2/1");
         });
         Assert.False(On("shows/1/2/1"));
+        Taps("btns", "up");
         Tap(P + "/choose/1/1/1");
         Taps("btns", "up right");
         Assert.True(On("shows/1/2/1"));
@@ -685,7 +692,8 @@ public class PuzzleTests : GameTest
     [Fact]
     public void g27_TheLockPinsPushedInOrderOpenAndAWrongOneResets()
     {
-        g27_suoxin p = Lay<g27_suoxin>(27, g => { g.answer = new[] { 2, 3 }; g.btns = Kids("btns", 3, 1); g.tiesi = At("tiesi"); g.y = new[] { 10f, 20f, 30f }; });
+        g27_suoxin p = Lay<g27_suoxin>(27, g => { g.answer = new[] { 2, 3 }; g.btns = Kids("btns", 3, 1); g.tiesi = At("tiesi"); g.y = new[] { 10f, 20f, 30f }; g.tiesi.localPosition = new Vector3(40, 0, 0); g.transform.localPosition = new Vector3(100, 0, 0); });
+        Assert.Equal(40, p.tiesi.localPosition.x, 1);
         void Push(string pin) { Taps("btns", pin); Host.Run(0.6f); }
         Push("2");
         Assert.Equal(20, p.tiesi.localPosition.y, 1);
@@ -741,8 +749,12 @@ public class PuzzleTests : GameTest
         Host.Run(0.6f);
         Assert.Equal(-211 + 40, p.item.localPosition.x, 1);
         Assert.Equal(98, p.destination.localPosition.y, 1);
-        Taps("btns", "n");
+        Taps("btns", "n s");
         Assert.True(Opened);
+        p.gameObject.SetActive(false);
+        p.gameObject.SetActive(true);
+        Taps("btns", "w");
+        Assert.Equal(98, p.destination.localPosition.y, 1);
     }
 
     [Fact]
