@@ -692,7 +692,15 @@ public class PuzzleTests : GameTest
     [Fact]
     public void g27_TheLockPinsPushedInOrderOpenAndAWrongOneResets()
     {
-        g27_suoxin p = Lay<g27_suoxin>(27, g => { g.answer = new[] { 2, 3 }; g.btns = Kids("btns", 3, 1); g.tiesi = At("tiesi"); g.y = new[] { 10f, 20f, 30f }; g.tiesi.localPosition = new Vector3(40, 0, 0); g.transform.localPosition = new Vector3(100, 0, 0); });
+        g27_suoxin p = Lay<g27_suoxin>(27, g =>
+        {
+            g.answer = new[] { 2, 3 };
+            g.btns = Kids("btns", 3, 1);
+            g.tiesi = At("tiesi");
+            g.y = new[] { 10f, 20f, 30f };
+            g.tiesi.localPosition = new Vector3(40, 0, 0);
+            g.transform.localPosition = new Vector3(100, 0, 0);
+        });
         Assert.Equal(40, p.tiesi.localPosition.x, 1);
         void Push(string pin) { Taps("btns", pin); Host.Run(0.6f); }
         Push("2");
