@@ -5,16 +5,9 @@ using UnityEngine;
 /// </summary>
 public class MoreGameManager : MonoBehaviour
 {
-    private static MoreGameManager instance = null;
 
     public static MoreGameManager GetInstance()
     {
-        if (instance == null)
-        {
-            GameObject go = new GameObject("MoreGameManager");
-            DontDestroyOnLoad(go);
-            instance = go.AddComponent<MoreGameManager>();
-        }
-        return instance;
+        return global::GetInstance<MoreGameManager>.Instance();
     }
 }

@@ -21,19 +21,12 @@ public class timerManager : MonoBehaviour
         public object userData;
     }
 
-    private static timerManager instance = null;
     private List<Timer> timers = new List<Timer>();
     private int lastID = 0;
 
     public static timerManager GetInstance()
     {
-        if (instance == null)
-        {
-            GameObject go = new GameObject("timerManager");
-            DontDestroyOnLoad(go);
-            instance = go.AddComponent<timerManager>();
-        }
-        return instance;
+        return global::GetInstance<timerManager>.Instance();
     }
 
     int add(Timer timer)
