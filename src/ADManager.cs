@@ -224,7 +224,7 @@ public class ADManager : MonoBehaviour {
     //显示提示有广告的界面，防止误导玩家点击广告
     void showTip(System.Action cb) {
 
-        GameObject obj = PanelManager.GetInstance().LoadOther("Prefabs/public/NowShowADPanel", GameObject.Find("Canvas_ui/Root").transform) as GameObject;
+        GameObject obj = PanelManager.GetInstance().LoadOther("Prefabs/public/NowShowADPanel", GameObject.Find("Canvas_ui/Root").transform);
         NowShowADPanel p = obj.GetComponent<NowShowADPanel>();
         p.showTip(cb);
     }

@@ -305,7 +305,7 @@ public class GameManager : MonoBehaviour
             return;
         if (!IsConentNet() && NoNetPanelOBJ == null)
         {
-            NoNetPanelOBJ = PanelManager.GetInstance().LoadOther("Prefabs/public/NoNetPanel", GameObject.Find("Canvas_ui/Root").transform) as GameObject;
+            NoNetPanelOBJ = PanelManager.GetInstance().LoadOther("Prefabs/public/NoNetPanel", GameObject.Find("Canvas_ui/Root").transform);
         }
     }
     /// <summary>
@@ -316,7 +316,7 @@ public class GameManager : MonoBehaviour
     {
         if (messageShowObj == null)
         {
-            messageShowObj = PanelManager.GetInstance().LoadOther("Prefabs/public/messageBox", GameObject.Find("Canvas_ui/Root").transform) as GameObject;
+            messageShowObj = PanelManager.GetInstance().LoadOther("Prefabs/public/messageBox", GameObject.Find("Canvas_ui/Root").transform);
             messageShowObj.GetComponent<messageShow>().showMessage(tatil, message, cb);
         }
     }
@@ -325,7 +325,7 @@ public class GameManager : MonoBehaviour
     {
         if (messageShowObj == null)
         {
-            messageShowObj = PanelManager.GetInstance().LoadOther("Prefabs/public/messageBoxPanel", GameObject.Find("Canvas_ui/Root").transform) as GameObject;
+            messageShowObj = PanelManager.GetInstance().LoadOther("Prefabs/public/messageBoxPanel", GameObject.Find("Canvas_ui/Root").transform);
             messageShowObj.GetComponent<messageBox>().showBox(level);
         }
     }
@@ -711,7 +711,7 @@ public class GameManager : MonoBehaviour
         {
             if (helpPanelOBJ == null)
             {
-                helpPanelOBJ = PanelManager.GetInstance().LoadOther("help/helpPanel", GameObject.Find("Canvas_ui/Root").transform) as GameObject;
+                helpPanelOBJ = PanelManager.GetInstance().LoadOther("help/helpPanel", GameObject.Find("Canvas_ui/Root").transform);
             }
         }
         else
@@ -736,7 +736,7 @@ public class GameManager : MonoBehaviour
     {
         if (helpPanelOBJ == null)
         {
-            helpPanelOBJ = PanelManager.GetInstance().LoadOther("help/helpPanel", GameObject.Find("Canvas_ui/Root").transform) as GameObject;
+            helpPanelOBJ = PanelManager.GetInstance().LoadOther("help/helpPanel", GameObject.Find("Canvas_ui/Root").transform);
         }
     }
 
@@ -750,7 +750,7 @@ public class GameManager : MonoBehaviour
         {
             if (helpPanelOBJ == null)
             {
-                helpPanelOBJ = PanelManager.GetInstance().LoadOther("help/helpPanel", GameObject.Find("Canvas_ui/Root").transform) as GameObject;
+                helpPanelOBJ = PanelManager.GetInstance().LoadOther("help/helpPanel", GameObject.Find("Canvas_ui/Root").transform);
             }
         }
         else
@@ -909,7 +909,7 @@ public class GameManager : MonoBehaviour
         closeWaiting_();
 
         GameObject go = Resources.Load("Prefabs/public/waiting") as GameObject;
-        go = GameObject.Instantiate(go) as GameObject;
+        go = GameObject.Instantiate(go);
         // Outside the game and level-select screens the panel goes under the scene canvas.
         if (gameSceneManager.instance == null && seleLevelPanel.instance == null)
             go.transform.SetParent(GameObject.Find("Canvas_scene").transform, false);
@@ -967,7 +967,7 @@ public class GameManager : MonoBehaviour
     {
         if (tipPanelOBJ == null)
         {
-            tipPanelOBJ = PanelManager.GetInstance().LoadOther("Prefabs/public/tipPanel", GameObject.Find("Canvas_ui/Root").transform) as GameObject;
+            tipPanelOBJ = PanelManager.GetInstance().LoadOther("Prefabs/public/tipPanel", GameObject.Find("Canvas_ui/Root").transform);
         }
         tipPanelOBJ.GetComponent<showTipPanel>().showTalk(id);
     }
@@ -976,7 +976,7 @@ public class GameManager : MonoBehaviour
     {
         if (tipPanelOBJ == null)
         {
-            tipPanelOBJ = PanelManager.GetInstance().LoadOther("Prefabs/public/tipPanel_new", GameObject.Find("Canvas_ui/Root").transform) as GameObject;
+            tipPanelOBJ = PanelManager.GetInstance().LoadOther("Prefabs/public/tipPanel_new", GameObject.Find("Canvas_ui/Root").transform);
         }
         tipPanelOBJ.GetComponent<showTipPanel_new>().showTalk(id, showTime, cb);
     }
@@ -1010,7 +1010,7 @@ public class GameManager : MonoBehaviour
         timerManager.GetInstance().addTimer(0.1f, (int timerID, System.Object userData) =>
         {
             print(33);
-            talkPanelOBJ = PanelManager.GetInstance().LoadOther("Prefabs/public/talkPanel", GameObject.Find(root).transform) as GameObject;
+            talkPanelOBJ = PanelManager.GetInstance().LoadOther("Prefabs/public/talkPanel", GameObject.Find(root).transform);
             talkPanelOBJ.GetComponent<readMessagePanel>().showTalk(id, CB);
         });
     }
@@ -1019,7 +1019,7 @@ public class GameManager : MonoBehaviour
     {
         // Each call loads a new panel and overwrites SelePanelOBJ. An open one is not reused or
         // closed.
-        SelePanelOBJ = PanelManager.GetInstance().LoadOther("Prefabs/public/selePanel", GameObject.Find("Canvas_talk/Root").transform) as GameObject;
+        SelePanelOBJ = PanelManager.GetInstance().LoadOther("Prefabs/public/selePanel", GameObject.Find("Canvas_talk/Root").transform);
         SelePanelOBJ.GetComponent<readSeleInfoPanel>().showTalk(id, CB, seleNumb);
     }
 
@@ -1028,7 +1028,7 @@ public class GameManager : MonoBehaviour
     {
         if(UpdataSJ == null)
         {
-        UpdataSJ = PanelManager.GetInstance().LoadOther("Prefabs/public/UpdataSJ", GameObject.Find("Canvas_ui/Root").transform) as GameObject;
+        UpdataSJ = PanelManager.GetInstance().LoadOther("Prefabs/public/UpdataSJ", GameObject.Find("Canvas_ui/Root").transform);
         }
     }
     public void showSelep(int id, float time)
@@ -1121,7 +1121,7 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public void showDead(int toscreen, int talkId,string st1, float flo)
     {
-        GameObject go = PanelManager.GetInstance().LoadOther("Prefabs/public/BlackScreen", GameObject.Find("Canvas_scene/PanelRoot").transform) as GameObject;
+        GameObject go = PanelManager.GetInstance().LoadOther("Prefabs/public/BlackScreen", GameObject.Find("Canvas_scene/PanelRoot").transform);
         go.GetComponent<BlackScreen>().show(toscreen,talkId,st1, flo);
     }
     #endregion
@@ -1136,7 +1136,7 @@ public class GameManager : MonoBehaviour
         // The panel is shown only the first time a name is recorded.
         if(regestCLPKey(cjName))
         {
-            GameObject go = PanelManager.GetInstance().LoadOther("Prefabs/public/CLPPanel", GameObject.Find("Canvas_talk/Root").transform) as GameObject;
+            GameObject go = PanelManager.GetInstance().LoadOther("Prefabs/public/CLPPanel", GameObject.Find("Canvas_talk/Root").transform);
             go.GetComponent<getCLPPanel>().show(cjName);
         }
     }

@@ -22,8 +22,7 @@ public class PanelManager
     public GameObject LoadOther(string path, Transform parent)
     {
         GameObject prefab = Resources.Load(path) as GameObject;
-        GameObject go = Object.Instantiate(prefab, parent, false);
-        return go;
+        return Object.Instantiate(prefab, parent, false);
     }
 
     /// <summary>

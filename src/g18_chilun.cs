@@ -49,7 +49,7 @@ public class g18_chilun : baseGuizi {
             {
                 value[id] = item.name;
                 Transform g18_da = item.transform.Find("daoju");
-                Transform ItemClone = Instantiate(g18_da, g18_da.position, g18_da.rotation, g18_da.parent) as Transform;
+                Transform ItemClone = Instantiate(g18_da, g18_da.position, g18_da.rotation, g18_da.parent);
                 ItemClone.SetParent(uiManager.instance.transform, true);
                 // The gear appears in the slot after 0.5 seconds, when the flying clone arrives.
                 timerManager.GetInstance().addTimer(0.5f, op11, btns[id].Find(item.name));

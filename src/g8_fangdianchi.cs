@@ -54,7 +54,7 @@ public class g8_fangdianchi : baseGuizi {
             if (obj1.name.Equals("g8_hong") || obj1.name.Equals("g8_huang") || obj1.name.Equals("g8_lan") || obj1.name.Equals("g8_lv")) {
                 value[index] = obj1.name;
                 Transform daoju = obj1.transform.Find("daoju");
-                Transform ItemClone = (Transform)Instantiate(daoju, daoju.position, daoju.rotation, daoju.parent);
+                Transform ItemClone = Instantiate(daoju, daoju.position, daoju.rotation, daoju.parent);
                 ItemClone.SetParent(uiManager.instance.transform,true);
                 // The slot's battery is shown after 0.5 s, when the flying copy arrives.
                 timerManager.GetInstance().addTimer(0.5f, op11, btns[index].Find(value[index]));
