@@ -449,8 +449,7 @@ public class GameManager : MonoBehaviour
 
     public int GetCurScene()
     {
-        int level = 1;
-        return PlayerPrefs.GetInt("curScene_" + GetCurLevel(), level);
+        return PlayerPrefs.GetInt("curScene_" + GetCurLevel(), 1);
     }
     public void SetCurScene(int numb)
     {
@@ -948,9 +947,7 @@ public class GameManager : MonoBehaviour
     #region Avatar
     public static int GetStep(int avatarType)
     {
-        int step = 1;
-        
-        return PlayerPrefs.GetInt("step" + avatarType, step);
+        return PlayerPrefs.GetInt("step" + avatarType, 1);
     }
 
     public static void SetStep(int count, int avatarType)

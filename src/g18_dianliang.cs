@@ -114,8 +114,7 @@ public class g18_dianliang : baseGuizi
                 string key = bg.saveOpenInfoKey;
                 if (key != "")
                 {
-                    int scene = sceneInGame;
-                    SQLManager.GetInstance().ChangeOPState(key, LevelInGame, scene, true);
+                    SQLManager.GetInstance().ChangeOPState(key, LevelInGame, sceneInGame, true);
                 }
                 failedOpen.gameObject.SetActive(true);
                 if (saveOpenInfoKey != "")

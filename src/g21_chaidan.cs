@@ -58,8 +58,7 @@ public class g21_chaidan : baseGuizi
                     string key = bg.saveOpenInfoKey;
                     if (key != "")
                     {
-                        int scene = sceneInGame;
-                        SQLManager.GetInstance().ChangeOPState(key, LevelInGame, scene, true);
+                        SQLManager.GetInstance().ChangeOPState(key, LevelInGame, sceneInGame, true);
                     }
                     failedOpen.gameObject.SetActive(true);
                 }
@@ -76,8 +75,7 @@ public class g21_chaidan : baseGuizi
                 string key = bg.saveOpenInfoKey;
                 if (key != "")
                 {
-                    int scene = sceneInGame;
-                    SQLManager.GetInstance().ChangeOPState(key, LevelInGame, scene, true);
+                    SQLManager.GetInstance().ChangeOPState(key, LevelInGame, sceneInGame, true);
                 }
                 failedOpen.gameObject.SetActive(true);
             }

@@ -77,7 +77,6 @@ public class g26_boom : baseGuizi
                     string key = parent.saveOpenInfoKey;
                     if (key != "")
                     {
-                        int sceneInGame = base.sceneInGame;
                         SQLManager.GetInstance().ChangeOPState(key, LevelInGame, sceneInGame, true);
                     }
                     failedOpen.gameObject.SetActive(true);
