@@ -91,9 +91,8 @@ public class FillGameController : MonoBehaviour
         {
             case 0:
                 CanScript.Instance.Fill();
-                // 500 is treated as the can's full amount and 900 as the bottle's; any other
-                // nonzero amount shows as half.
-                if (CanScript.Instance.CurrentAmount == 500)
+                // Only a full capacity shows as full; any other nonzero amount shows as half.
+                if (CanScript.Instance.CurrentAmount == CanScript.Capacity)
                 {
                     itemname1 = "g2_s10_FullCan";
 
@@ -121,7 +120,7 @@ public class FillGameController : MonoBehaviour
                 {
                     itemname1 = "g2_s10_HalfCan";
                 }
-                if (ShampooScript.Instance.CurrentAmount == 900)
+                if (ShampooScript.Instance.CurrentAmount == ShampooScript.Capacity)
                 {
                     itemname2 = "g2_s10_FullShampooBottle";
                 }
