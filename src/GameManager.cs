@@ -1189,16 +1189,16 @@ public class GameManager : MonoBehaviour
 
     public void lookVedioAD()
     {
-        int level = PlayerPrefs.GetInt("lookVedioAD_time", 0);
-        level++;
+        int times = PlayerPrefs.GetInt("lookVedioAD_time", 0);
+        times++;
         // The count is stored, so milestones at 2, 4 and 6 views fire once each.
-        PlayerPrefs.SetInt("lookVedioAD_time", level);
+        PlayerPrefs.SetInt("lookVedioAD_time", times);
 
-        if (level == 2)
+        if (times == 2)
             GetInstance().showCJ("天降提示");
-        else if (level == 4)
+        else if (times == 4)
             GetInstance().showCJ("神仙救我");
-        else if (level == 6)
+        else if (times == 6)
             GetInstance().showCJ("视频达人");
     }
     #endregion

@@ -25,10 +25,10 @@ public class MiniGameNodeStateSetUp : MiniGameSetUp
             if (RandomizeNodeStates)
             {
                 // Random states are in the range 0 to maxState-1.
-                int z = rdm.Next(maxState);
+                int state = rdm.Next(maxState);
                 // A second SetUp replaces the node's earlier state.
-                StateDic[controller.Nodes[i]] = z;
-                SetUpNodeState?.Invoke(controller.Nodes[i], z);
+                StateDic[controller.Nodes[i]] = state;
+                SetUpNodeState?.Invoke(controller.Nodes[i], state);
             }
             else
             {

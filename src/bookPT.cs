@@ -35,7 +35,7 @@ public class bookPT : baseGuizi
             NewEventInterface.AddOnEvent(items[i],onEndDrag,"onEndDrag",i);
         }
 
-        mainCrma = Camera.main;
+        mainCamera = Camera.main;
         colider = transform.Find("colider");
         // The collider object is switched on one second after Start.
         timerManager.GetInstance().addTimer(1f, (timerID, userData) =>
@@ -69,7 +69,7 @@ public class bookPT : baseGuizi
         tr.localPosition = oldPos[index];
     }
 
-    private Camera mainCrma;
+    private Camera mainCamera;
     RaycastHit objhit;
     Ray _ray;
     void OnEnable()

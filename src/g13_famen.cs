@@ -58,9 +58,9 @@ public class g13_famen : baseGuizi {
             OtherCheck();
         }
     }
-    private void control(int witch)
+    private void control(int which)
     {
-        if (witch == 0)
+        if (which == 0)
         {
             // Each valve gets its own looping sequence with a different half-turn duration (0.5,
             // 0.3, 0.4, 0.5 seconds) so they spin out of step.
@@ -85,31 +85,31 @@ public class g13_famen : baseGuizi {
             s4.Append(btns[3].DORotate(new Vector3(0, 0, 359), 0.5f).SetEase(Ease.Linear));
             s4.SetLoops(-1, LoopType.Restart);
         }
-        else if (witch == -1)
+        else if (which == -1)
         {
             s1.timeScale = 1;
             s2.timeScale = 1;
             s3.timeScale = 1;
             s4.timeScale = 1;
         }
-        else if(witch == 1)
+        else if(which == 1)
         {
             // Setting timeScale to 0 pauses the loop without killing it, so a later timeScale of 1
             // resumes it.
             s1.timeScale = 0;
             btns[0].DORotate(new Vector3(0, 0, 0), 0.5f);
         }
-        else if (witch == 2)
+        else if (which == 2)
         {
             s2.timeScale = 0;
             btns[1].DORotate(new Vector3(0, 0, 0), 0.5f);
         }
-        else if (witch == 3)
+        else if (which == 3)
         {
             s3.timeScale = 0;
             btns[2].DORotate(new Vector3(0, 0, 0), 0.5f);
         }
-        else if (witch == 4)
+        else if (which == 4)
         {
             s4.timeScale = 0;
             btns[3].DORotate(new Vector3(0, 0, 0), 0.5f);

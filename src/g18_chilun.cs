@@ -52,7 +52,7 @@ public class g18_chilun : baseGuizi {
                 Transform ItemClone = Instantiate(g18_da, g18_da.position, g18_da.rotation, g18_da.parent);
                 ItemClone.SetParent(uiManager.instance.transform, true);
                 // The gear appears in the slot after 0.5 seconds, when the flying clone arrives.
-                timerManager.GetInstance().addTimer(0.5f, op11, btns[id].Find(item.name));
+                timerManager.GetInstance().addTimer(0.5f, showPlaced, btns[id].Find(item.name));
                 ItemClone.DOMove(go.position, 0.5f).OnKill(() =>
                 {
                     // The clone is destroyed when its move tween is killed, which also happens on
@@ -77,7 +77,7 @@ public class g18_chilun : baseGuizi {
         return null;
     }
 
-    private void op11(int id ,object tr1)
+    private void showPlaced(int id ,object tr1)
     {
         Transform tr = (Transform)tr1;
         tr.gameObject.SetActive(true);

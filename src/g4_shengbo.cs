@@ -47,17 +47,17 @@ public class g4_shengbo : baseGuizi {
         audioManager.GetInstance().PlaySoundEffect("music/btnCommon");
         // Each button flips a fixed set of switches, for example button 2 flips switches 3 and 4
         // and leaves 1 and 2 alone.
-        if (go.name.Equals(1.ToString())) {
+        if (go.name.Equals("1")) {
             change(2);
             change(3);
             change(4);
-        } else if (go.name.Equals(2.ToString())) {
+        } else if (go.name.Equals("2")) {
             change(3);
             change(4);
-        } else if (go.name.Equals(3.ToString())) {
+        } else if (go.name.Equals("3")) {
             change(1);
             change(4);
-        } else if (go.name.Equals(4.ToString())) {
+        } else if (go.name.Equals("4")) {
             change(1);
             change(3);
             change(4);

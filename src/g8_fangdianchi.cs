@@ -57,7 +57,7 @@ public class g8_fangdianchi : baseGuizi {
                 Transform ItemClone = Instantiate(daoju, daoju.position, daoju.rotation, daoju.parent);
                 ItemClone.SetParent(uiManager.instance.transform,true);
                 // The slot's battery is shown after 0.5 s, when the flying copy arrives.
-                timerManager.GetInstance().addTimer(0.5f, op11, btns[index].Find(value[index]));
+                timerManager.GetInstance().addTimer(0.5f, showPlaced, btns[index].Find(value[index]));
                 ItemClone.DOMove(btns[index].position,0.5f).OnKill(delegate () {
                     DestroyObject(ItemClone.gameObject);
                 });
@@ -80,14 +80,14 @@ public class g8_fangdianchi : baseGuizi {
 		SetOtherInfo("g8_fangdianchi", allValue);
 	}
 
-    void op11(int id,object go) {
-        Transform ket = (Transform)go;
-        ket.gameObject.SetActive(true);
+    void showPlaced(int id,object go) {
+        Transform battery = (Transform)go;
+        battery.gameObject.SetActive(true);
         // Starts from zero alpha and scale, then grows in with an overshoot over 0.3 s.
-        ket.GetComponent<UnityEngine.UI.Image>().DOFade(0, 0);
-        ket.DOScale(0, 0);
-        ket.DOScale(1, 0.3f).SetEase(Ease.OutBack);
-        ket.GetComponent<UnityEngine.UI.Image>().DOFade(1, 0.3f);
+        battery.GetComponent<UnityEngine.UI.Image>().DOFade(0, 0);
+        battery.DOScale(0, 0);
+        battery.DOScale(1, 0.3f).SetEase(Ease.OutBack);
+        battery.GetComponent<UnityEngine.UI.Image>().DOFade(1, 0.3f);
     }
 
     void check() {
